@@ -44,7 +44,7 @@ public class NecoManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Must be set before a TotalScoreCount check, since the milestones compare against this value
+    /// Must be set before a ScoreCount check, since the score lines compare against this value
     /// exactly.
     /// </summary>
     public void SetNecoCount(int count)
@@ -68,7 +68,7 @@ public class NecoManager : MonoBehaviour
         // earlier result.
         AppearNecoFlg = false;
 
-        if (type == CheckNewNecoType.TotalScoreCount)
+        if (type == CheckNewNecoType.ScoreCount)
         {
 
             // Milestones repeat every 500 from 270 upward (365, 765, 1265 and so on), each
