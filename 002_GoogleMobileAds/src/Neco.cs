@@ -235,13 +235,13 @@ public class Neco : MonoBehaviour
 
 	public void NewNecoAnimationStart ()
 	{
-		ChangeAnimation ((int)AnimationState.SPARKLE);
+		ChangeAnimation ((int)NecoAnimationState.NewNeco);
 	}
 
 
 	public void NewNecoAnimationEnd ()
 	{
-		ChangeAnimation ((int)AnimationState.RESET);
+		ChangeAnimation ((int)NecoAnimationState.Normal);
 		// GameManager is told before the effects are spawned at the cat's current position.
 		gameManager.gameObject.GetComponent<GameManager> ().NewNecoAnimationEnd (this.gameObject);
 

@@ -1,0 +1,50 @@
+// Stand-in of the banner-ads plug-in (GoogleMobileAds.Api): prints what the banner loads and does.
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+	public class AdSize
+	{
+		public static readonly AdSize Banner = new AdSize (320, 50);
+
+		public int Width { get; private set; }
+		public int Height { get; private set; }
+
+		public AdSize (int width, int height)
+		{
+			Width = width;
+			Height = height;
+		}
+	}
+
+	public class AdRequest
+	{
+		public class Builder
+		{
+			public AdRequest Build ()
+			{
+				return new AdRequest ();
+			}
+		}
+	}
+
+	public class BannerView
+	{
+		string adUnitId;
+
+		public BannerView (string adUnitId, AdSize adSize, AdPosition position)
+		{
+			this.adUnitId = adUnitId;
+		}
+
+		public void LoadAd (AdRequest request)
+		{
+			Debug.Log ("BannerView.LoadAd " + adUnitId);
+		}
+
+		public void Destroy ()
+		{
+			Debug.Log ("BannerView.Destroy " + adUnitId);
+		}
+	}
+}
