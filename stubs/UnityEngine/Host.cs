@@ -47,6 +47,7 @@ namespace UnityEngine
 		public static void Start(int buildIndex)
 		{
 			if (!World.scenes.ContainsKey(buildIndex)) throw new ArgumentException("No scene with build index " + buildIndex);
+			if (initialStatics == null) initialStatics = ScriptStatics();
 			World.LoadNow(buildIndex, false);
 		}
 
@@ -119,8 +120,12 @@ namespace UnityEngine
 			ResetScriptStatics();
 		}
 
-		static void ResetScriptStatics()
+		// The scripts' static fields as they were before the first load, put back by Reset.
+		static Dictionary<FieldInfo, object> initialStatics;
+
+		static Dictionary<FieldInfo, object> ScriptStatics()
 		{
+			var values = new Dictionary<FieldInfo, object>();
 			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				if (!World.ReferencesEngine(asm)) continue;
@@ -131,11 +136,16 @@ namespace UnityEngine
 				{
 					if (t == null || !typeof(Object).IsAssignableFrom(t) || t.ContainsGenericParameters) continue;
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsLiteral && !f.IsInitOnly)
-							f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-					if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+						if (!f.IsLiteral && !f.IsInitOnly) values[f] = f.GetValue(null);
 				}
 			}
+			return values;
+		}
+
+		static void ResetScriptStatics()
+		{
+			if (initialStatics == null) return;
+			foreach (var pair in initialStatics) pair.Key.SetValue(null, pair.Value);
 		}
 	}
 
