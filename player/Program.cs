@@ -310,7 +310,8 @@ public static class Program
 		Frame ();
 	}
 
-	/// <summary>Prints the active objects (under NAME), indented by depth, with texts and sprites.</summary>
+	/// <summary>Prints the active objects (under NAME), indented by depth, with texts, sprites, slider
+	/// values and the sounds playing.</summary>
 	static void Show (string name)
 	{
 		if (name != null) {
@@ -342,6 +343,15 @@ public static class Program
 		Image image = go.GetComponent<Image> ();
 		if (image != null && image.sprite != null) {
 			line.Append ("  [").Append (image.sprite.name).Append (']');
+		}
+		Slider slider = go.GetComponent<Slider> ();
+		if (slider != null) {
+			line.Append ("  value ").Append (slider.value.ToString (CultureInfo.InvariantCulture));
+		}
+		foreach (AudioSource source in go.GetComponents<AudioSource> ()) {
+			if (source.isPlaying) {
+				line.Append ("  playing ").Append (source.clip.name).Append (" at ").Append (source.volume.ToString (CultureInfo.InvariantCulture));
+			}
 		}
 		Console.WriteLine (line.ToString ());
 		foreach (Transform child in go.transform) {
