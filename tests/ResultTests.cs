@@ -90,6 +90,7 @@ public class ResultTests
 		Assert.Contains (post + "Line text=【今回のねこ数】1ねこ 来たよ！！" + shot, Shown (play, "press ResultLine"));
 		Assert.Contains ("\"Blues ゲット！\"", Shown (play, "show NewNecoPop", 1));
 		Assert.Contains (post + "Facebook text= url= image=" + play.Folder + "/collection.png", play.Output);
+		Assert.True (File.Exists (Path.Combine (play.Folder, "collection.png")));
 		Assert.Equal (2, play.Value ("neco.db", "SELECT count(*) FROM appear WHERE appearFlg = 1 AND id IN (18, 19)"));
 		Assert.DoesNotMatch ("Error|Exception", play.Output);
 	}
