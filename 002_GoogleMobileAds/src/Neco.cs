@@ -160,7 +160,7 @@ public class Neco : MonoBehaviour
 			moveY = moveY * (-1);
 		}
 
-		Invoke ("nocoMove", 3.0f);
+		Invoke ("necoMove", 3.0f);
 	}
 
 	public void ShowNeco ()

@@ -52,7 +52,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs one frame: input, Start, Update, due invokes and coroutines, tweens' Updates,
-		/// physics contacts, end of frame, destroys, pending scene loads.</summary>
+		/// physics contacts, destroys (before rendering), end of frame, pending scene loads.</summary>
 		public static void Frame()
 		{
 			World.frame++;
@@ -67,8 +67,8 @@ namespace UnityEngine
 			World.AnimatorPhase();
 			Physics2D.Step();
 			World.UpdatePhase("LateUpdate");
-			Coroutines.EndOfFrame();
 			World.DestroyPhase();
+			Coroutines.EndOfFrame();
 			World.LoadPhase();
 		}
 
