@@ -266,4 +266,37 @@ public class GameTests
 			Host.Reset ();
 		}
 	}
+
+	/// <summary>Combo 150 gives cat 20 and combo 250 cat 31, on the food that reaches them.</summary>
+	[Fact]
+	public void ComboLinesGiveTheirCats ()
+	{
+		Environment.SetEnvironmentVariable ("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory ("game-").FullName);
+		Scenes.Register ();
+		try {
+			Host.Start (Scenes.Title);
+			Host.Frame ();
+			GameObject.Find ("StartButton").GetComponent<UnityEngine.UI.Button> ().onClick.Invoke ();
+			Host.Run (1);
+			GameManager game = GameObject.Find ("GameManager").GetComponent<GameManager> ();
+			game.HowToPlayClose ();
+			NecoDataSqlite necoData = GameObject.Find ("NecoDataDb").GetComponent<NecoDataSqlite> ();
+			System.Reflection.FieldInfo combo = typeof (GameManager).GetField ("comboCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+			Collider2D food = GameObject.Find ("karikari_on").GetComponent<Collider2D> ();
+			foreach (int line in new[] { 150, 250 }) {
+				combo.SetValue (game, line - 1);
+				for (int i = 0; i < 300 && !Host.IsTouched (food); i++) {
+					Host.Frame ();
+				}
+				Host.Touch (new Vector3 (360, 640, 0));
+				Host.Frame ();
+				Assert.Equal (line, (int)combo.GetValue (game));
+				Host.Run (5);
+			}
+			Assert.False (necoData.CheckNewNeco (20));
+			Assert.False (necoData.CheckNewNeco (31));
+		} finally {
+			Host.Reset ();
+		}
+	}
 }
