@@ -21,7 +21,7 @@ public class CollectionTests
 		Assert.Contains ("rare_text_neco_name_1  \"Ozeki\"", S (play, "show RareCollectionScreen"));
 		Assert.Contains ("text_neco_name_1  \"Sally\"", S (play, "show CollectionScreen", 1));
 		Assert.StartsWith ("error: no active object", S (play, "show CollectionScreen", 2));
-		Assert.DoesNotMatch ("Error|Exception", play.Output);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -36,14 +36,14 @@ public class CollectionTests
 		Assert.Equal (Page ("PageNumber", 4, 4), S (play, "show PageNumber", 1));
 		Assert.Equal ("CollectionCanvas\n  left_button", S (play, "show CollectionCanvas"));
 		Assert.Equal (Page ("PageNumber", 3, 4), S (play, "show PageNumber", 2));
-		Assert.DoesNotMatch ("Error|Exception", play.Output);
+		play.Clean ();
 	}
 
 	[Fact]
 	public void Job18_RareCatsShowTheSameOverThreePages ()
 	{
 		Play play = Play.Run ("wait 1");
-		ResultTests.Sql (play.Folder, "neco.db", "UPDATE appear SET appearFlg = 1, newVal = 1 WHERE id = $0", 18);	// as a pause share gives it
+		Play.Sql (play.Folder, "neco.db", "UPDATE appear SET appearFlg = 1, newVal = 1 WHERE id = $0", 18);	// as a pause share gives it
 		play = Play.Run ("wait 1; press CollectionButton; wait 1; tap collection_rare_button; wait 1; show RareScrollView; show RarePageNumber; press right_button; press right_button; show RarePageNumber; show RareCollectionCanvas", play);
 
 		string list = S (play, "show RareScrollView");
@@ -52,14 +52,14 @@ public class CollectionTests
 		Assert.Equal (Page ("RarePageNumber", 1, 3), S (play, "show RarePageNumber"));
 		Assert.Equal (Page ("RarePageNumber", 3, 3), S (play, "show RarePageNumber", 1));
 		Assert.Equal ("RareCollectionCanvas\n  left_button", S (play, "show RareCollectionCanvas"));
-		Assert.DoesNotMatch ("Error|Exception", play.Output);
+		play.Clean ();
 	}
 
 	[Fact]
 	public void Job19_CatDetailShowsItsProfileClearsNewPagesClosesAndTheTabsAndBackWork ()
 	{
 		Play play = Play.Run ("wait 1");
-		ResultTests.Sql (play.Folder, "neco.db", "UPDATE appear SET appearFlg = 1, newVal = 1 WHERE id = $0", 5);	// as the 777 total line gives it
+		Play.Sql (play.Folder, "neco.db", "UPDATE appear SET appearFlg = 1, newVal = 1 WHERE id = $0", 5);	// as the 777 total line gives it
 		play = Play.Run ("wait 1; press CollectionButton; wait 1; press detail_button_5; wait 1; show detailAll; press DetailRight; wait 1; show PagingImage; press DetailClose; wait 1; show ScrollView; "
 			+ "tap collection_rare_button; wait 1; show RareCollectionScreen; tap collection_nomal_button; wait 1; show CollectionScreen; tap back_button; wait 1", play);
 
@@ -71,7 +71,7 @@ public class CollectionTests
 		Assert.StartsWith ("RareCollectionScreen\n", S (play, "show RareCollectionScreen"));
 		Assert.StartsWith ("CollectionScreen\n", S (play, "show CollectionScreen"));
 		Assert.Contains ("[scene 0 TitleScene]", S (play, "tap back_button"));
-		Assert.DoesNotMatch ("Error|Exception", play.Output);	// also: its five animations loaded
+		play.Clean ();	// also: its five animations loaded
 	}
 
 	[Fact]

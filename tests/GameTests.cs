@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using UnityEngine;
 using Xunit;
 
@@ -56,12 +55,6 @@ public class GameTests
 		return teaser.Zip (teaser.Skip (1), (a, b) => a != b).Count (changed => changed);
 	}
 
-	static void Clean (Play play)
-	{
-		Assert.DoesNotContain ("Error", play.Output);
-		Assert.DoesNotContain ("Exception", play.Output);
-	}
-
 	[Fact]
 	public void Job05_FirstGameShowsHowToPlayAndClosingStartsPlay ()
 	{
@@ -70,13 +63,13 @@ public class GameTests
 		Assert.Equal (0, Score (Shown (play, 2)));
 		Assert.Equal (1, Score (Shown (play, 3)));
 		Assert.Equal (2, play.Value ("userData.db", "SELECT play_count FROM state"));
-		Clean (play);
+		play.Clean ();
 
 		Play second = Play.Run ("wait 1; press StartButton; wait 1; show; until karikari_on; tap; show HUD", play);
 		Assert.DoesNotContain ("howToPlay", Shown (second, 1));
 		Assert.Equal (1, Score (Shown (second, 2)));
 		Assert.Equal (3, second.Value ("userData.db", "SELECT play_count FROM state"));
-		Clean (second);
+		second.Clean ();
 	}
 
 	[Fact]
@@ -92,7 +85,7 @@ public class GameTests
 		Assert.Equal (10, Score (shown));
 		Assert.Equal (10, Cats (shown));
 		Assert.Equal ("10", Combo (shown));
-		Clean (play);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -115,7 +108,7 @@ public class GameTests
 		Assert.DoesNotContain ("ContinueScreen", Shown (play, 5));
 		Assert.Contains ("lifeGauge  [game_life_00]", Shown (play, 7));
 		Assert.Contains ("ContinueScreen", Shown (play, 7));
-		Clean (play);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -134,7 +127,7 @@ public class GameTests
 		Assert.DoesNotContain ("FeverBg", after);
 		Assert.Equal (30, Cats (after));
 		Assert.Equal (31, Score (Shown (play, 4)));
-		Clean (play);
+		play.Clean ();
 	}
 
 	/// <summary>To 99 cats in play: two fevers with 39 and 20 taps (each waited out).</summary>
@@ -155,7 +148,7 @@ public class GameTests
 		Assert.Contains ("[common_100neco_count_1]", after);
 		Assert.Contains ("background  [game_bg_02]", after);
 		Assert.Equal (101, Score (Shown (play, 4)));
-		Clean (play);
+		play.Clean ();
 	}
 
 	/// <summary>Issue 4: the score line 165 counts down five foods to WAN (cat 2), new once.</summary>
@@ -174,7 +167,7 @@ public class GameTests
 		Assert.Contains ("Kirakira(Clone)", news);
 		Assert.Equal (1, play.Value ("neco.db", "SELECT appearFlg FROM appear WHERE id = 2"));
 		Assert.Equal (1, play.Value ("neco.db", "SELECT newVal FROM appear WHERE id = 2"));
-		Clean (play);
+		play.Clean ();
 
 		Play again = Play.Run (Expand ("wait 1; press StartButton; wait 1; " + to164 + "FOODS1 show; FOODS5 show; FOODS1 show HUD"), play);
 		Assert.DoesNotContain ("neco002(Clone)", Shown (again, 1));
@@ -184,7 +177,7 @@ public class GameTests
 		Assert.Equal (171, Score (Shown (again, 4)));
 		Assert.Equal (1, again.Value ("neco.db", "SELECT appearFlg FROM appear WHERE id = 2"));
 		Assert.Equal (1, again.Value ("neco.db", "SELECT newVal FROM appear WHERE id = 2"));
-		Clean (again);
+		again.Clean ();
 	}
 
 	[Fact]
@@ -196,20 +189,14 @@ public class GameTests
 		foreach (int id in new[] { 22, 29 }) {
 			Assert.Equal (1, play.Value ("neco.db", "SELECT newVal FROM appear WHERE id = " + id));
 		}
-		Clean (play);
+		play.Clean ();
 
 		// 150 plays would take 150 games: the count is set between two launches.
-		using (SqliteConnection db = new SqliteConnection ("Data Source=" + Path.Combine (play.Folder, "userData.db") + ";Pooling=False")) {
-			db.Open ();
-			SqliteCommand update = db.CreateCommand ();
-			update.CommandText = "UPDATE state SET play_count = $count";
-			update.Parameters.AddWithValue ("$count", 149);
-			update.ExecuteNonQuery ();
-		}
+		Play.Sql (play.Folder, "userData.db", "UPDATE state SET play_count = $0", 149);
 		Play plays = Play.Run ("wait 1; press StartButton; wait 4; show", play);
 		Assert.Contains ("neco023(Clone)", Shown (plays, 1));
 		Assert.Equal (1, plays.Value ("neco.db", "SELECT newVal FROM appear WHERE id = 23"));
-		Clean (plays);
+		plays.Clean ();
 	}
 
 	[Fact]
@@ -225,7 +212,7 @@ public class GameTests
 		Assert.Equal (4, play.Value ("userData.db", "SELECT now_score FROM score"));
 		Assert.Contains ("Dialog: ゲームを終了して タイトル画面に戻りますか？", play.Output);
 		Assert.Contains ("[scene 0 TitleScene]", play.Output.Split ("> dialog yes") [1]);
-		Clean (play);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -242,7 +229,7 @@ public class GameTests
 		Assert.DoesNotContain ("ContinueScreen", resumed);
 		Assert.Equal (2, Score (Shown (play, 3)));
 		Assert.Contains ("ResultScore\n    SpriteChar(Clone)  [game_common_score_count_big_2]", Shown (play, 4));
-		Clean (play);
+		play.Clean ();
 	}
 
 	/// <summary>BackGround: the level of score + 1 picks the background (kept at level 1) and the title.</summary>

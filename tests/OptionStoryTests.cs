@@ -19,7 +19,7 @@ public class OptionStoryTests
 		// Stored on leaving for the credits.
 		Assert.Contains ("[scene 4 CreditScene]", play.Output);
 		Assert.Equal ("6 8", play.Value ("userData.db", "SELECT bgm_val || ' ' || se_val FROM state"));
-		Clean (play);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -30,7 +30,7 @@ public class OptionStoryTests
 		Assert.Equal ("3/5", Chars (Shown (play, "show HowToPlay"), "common_paging_count_number"));
 		Assert.Contains ("HowToPlayPage5  [option_howtoplay_05]", play.Output);
 		Assert.EndsWith ("> show HowToPlay\nerror: no active object named HowToPlay\n> quit\n", play.Output);
-		Clean (play);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -42,15 +42,15 @@ public class OptionStoryTests
 		Assert.Matches ("> show SoundManager\nSoundManager  playing bgm_main at 0.5  playing se_0[0-5] at 0.5\n", play.Output);
 		Assert.EndsWith ("[scene 2 OptionScene]\n> wait 1\n> quit\n", play.Output);
 		Assert.Equal (1, play.Value ("neco.db", "SELECT newVal FROM appear WHERE id = 26"));
-		Clean (play);
+		play.Clean ();
 
 		// Every cat but 26 found: written between the runs.
-		Sql (play, "neco.db", "UPDATE appear SET newVal = (id <> $0)", 26);
+		Play.Sql (play.Folder, "neco.db", "UPDATE appear SET newVal = (id <> $0)", 26);
 		Play last = Play.Run ("wait 1; press OptionButton; wait 1; tap Credit_button; wait 1; press HiddenButton; press OkButton; wait 1; show NewNecoPop; press OkButton; wait 1; show StoryScreen", play);
 		Assert.Contains ("PopImage  [common_pp_comp]", Shown (last, "show NewNecoPop"));
 		Assert.Contains ("StoryImage1  [map_story_illust_11_a]", Shown (last, "show StoryScreen"));
 		Assert.Equal (2, last.Value ("userData.db", "SELECT comp_flg FROM score"));
-		Clean (last);
+		last.Clean ();
 	}
 
 	[Fact]
@@ -58,7 +58,7 @@ public class OptionStoryTests
 	{
 		Play first = Play.Run ("wait 1");
 		// A best score of 6199 and the completion flag: written between the runs.
-		Sql (first, "userData.db", "UPDATE score SET best_score = $0, comp_flg = $1", 6199, 3);
+		Play.Sql (first.Folder, "userData.db", "UPDATE score SET best_score = $0, comp_flg = $1", 6199, 3);
 		Play play = Play.Run ("wait 1; press StoryButton; wait 1; show StoryScreen; press StoryClose; wait 1; show MapCollectionScreen; press IconLv_3; wait 1; show DescriptionAll; press StoryClose; wait 1; press IconLv_10; wait 1; show StoryScreen; press StoryClose; wait 1; press BackButton; wait 1; press StoryButton; wait 1; show StoryScreen", first);
 		string ending = Shown (play, "show StoryScreen");
 		Assert.Contains ("StoryImage4  [map_story_illust_11_d]", ending);
@@ -72,7 +72,7 @@ public class OptionStoryTests
 		// The ending played once: the map opens again without it.
 		Assert.EndsWith ("> show StoryScreen\nerror: no active object named StoryScreen\n> quit\n", play.Output);
 		Assert.Equal (2, play.Value ("userData.db", "SELECT comp_flg FROM score"));
-		Clean (play);
+		play.Clean ();
 	}
 
 	/// <summary>MapCollectionScreen.getLv: a level lights when best score + 1 reaches 100, 300, 700,
@@ -90,7 +90,7 @@ public class OptionStoryTests
 			// best score, highest level lit
 			int[,] cases = { { 0, 1 }, { 98, 1 }, { 99, 2 }, { 299, 3 }, { 698, 3 }, { 1199, 5 }, { 3199, 7 }, { 6198, 9 }, { 6199, 10 }, { 99999, 10 } };
 			for (int c = 0; c < cases.GetLength (0); c++) {
-				Sql (new Play { Folder = folder }, "userData.db", "UPDATE score SET best_score = $0", cases [c, 0]);
+				Play.Sql (folder, "userData.db", "UPDATE score SET best_score = $0", cases [c, 0]);
 				GameObject.Find ("StoryButton").GetComponent<Button> ().onClick.Invoke ();
 				Host.Run (0.5f);
 				Assert.Equal ("StoryScene", Host.SceneName);

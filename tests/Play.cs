@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using Microsoft.Data.Sqlite;
+using Xunit;
 
 /// <summary>
 /// Runs the built player as a user does: its own process, the commands on standard input, a data
@@ -42,5 +43,25 @@ public class Play
 			object value = command.ExecuteScalar ();
 			return value is long ? (object)(int)(long)value : value;
 		}
+	}
+
+	/// <summary>Writes a game database between two runs (a state too long to reach by playing).</summary>
+	public static void Sql (string folder, string db, string sql, params object[] values)
+	{
+		using (SqliteConnection connection = new SqliteConnection ("Data Source=" + Path.Combine (folder, db) + ";Pooling=False")) {
+			connection.Open ();
+			SqliteCommand command = connection.CreateCommand ();
+			command.CommandText = sql;
+			for (int i = 0; i < values.Length; i++) {
+				command.Parameters.AddWithValue ("$" + i, values [i]);
+			}
+			command.ExecuteNonQuery ();
+		}
+	}
+
+	/// <summary>The run printed no script error.</summary>
+	public void Clean ()
+	{
+		Assert.DoesNotMatch ("Error|Exception", Output);
 	}
 }

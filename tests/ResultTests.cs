@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Microsoft.Data.Sqlite;
 using UnityEngine;
 using Xunit;
 
@@ -13,20 +12,6 @@ public class ResultTests
 
 	static string Cats (int taps) { return string.Concat (Enumerable.Repeat ("until karikari_on; tap; ", taps)); }
 
-	/// <summary>Writes a database between two runs (states too long to reach by play).</summary>
-	internal static void Sql (string folder, string db, string sql, params object[] values)
-	{
-		using (SqliteConnection connection = new SqliteConnection ("Data Source=" + Path.Combine (folder, db) + ";Pooling=False")) {
-			connection.Open ();
-			SqliteCommand command = connection.CreateCommand ();
-			command.CommandText = sql;
-			for (int i = 0; i < values.Length; i++) {
-				command.Parameters.AddWithValue ("$" + i, values [i]);
-			}
-			command.ExecuteNonQuery ();
-		}
-	}
-
 	/// <summary>What the k-th run of that command printed.</summary>
 	internal static string Shown (Play play, string command, int k = 0)
 	{
@@ -37,7 +22,7 @@ public class ResultTests
 	public void Job13_ResultShowsScoresGivesTotalLineCatsOneByOneAndAsksForAReview ()
 	{
 		Play play = Play.Run ("wait 1");
-		Sql (play.Folder, "userData.db", "UPDATE score SET total_score = $0", 2499);	// just under the 2500 line
+		Play.Sql (play.Folder, "userData.db", "UPDATE score SET total_score = $0", 2499);	// just under the 2500 line
 		play = Play.Run (Game + Cats (2) + Lose + "press ResultButton; wait 2; show ResultScreen; show NewNecoPop; press OkButton; wait 1; show NewNecoPop; press OkButton; wait 1; press ReviewLater; show ResultScreen", play);
 
 		string result = Shown (play, "show ResultScreen");
@@ -48,14 +33,14 @@ public class ResultTests
 		Assert.Equal ("2,2501", play.Value ("userData.db", "SELECT best_score || ',' || total_score FROM score"));
 		Assert.Equal ("1,2501", play.Value ("review.db", "SELECT reviewVal || ',' || reviewScore FROM review"));
 		Assert.Equal (2, play.Value ("neco.db", "SELECT count(*) FROM appear WHERE appearFlg = 1 AND id IN (5, 6)"));
-		Assert.DoesNotMatch ("Error|Exception", play.Output);
+		play.Clean ();
 	}
 
 	[Fact]
 	public void Job14_MapLightsLevelsPlaysNewChaptersEndsThenRetriesAndGoesBack ()
 	{
 		Play play = Play.Run ("wait 1");
-		Sql (play.Folder, "neco.db", "UPDATE appear SET appearFlg = 1, newVal = 2");	// every cat found: the completion
+		Play.Sql (play.Folder, "neco.db", "UPDATE appear SET appearFlg = 1, newVal = 2");	// every cat found: the completion
 		play = Play.Run (Game + Cats (110) + "wait 5; " + Lose + "press ResultButton; wait 1; show MapScreen; press StoryClose; wait 1; show StoryScreen; press StoryClose; wait 1; show NewNecoPop; press OkButton; wait 1; show StoryScreen; press StoryClose; "
 			+ "press BackButton; wait 1; press StartButton; wait 1; " + Lose + "press ResultButton; wait 1; press RetryButton; wait 1; " + Lose + "press ResultButton; wait 1; press TitleBackButton; wait 1", play);
 
@@ -71,7 +56,7 @@ public class ResultTests
 		Assert.Contains ("[scene 0 TitleScene]", Shown (play, "press TitleBackButton"));
 		// comp_flg 3 after the pop, 2 once the ending played; play_count: 2 starts, the how-to-play, the retry
 		Assert.Equal ("2,2,4", play.Value ("userData.db", "SELECT map_lv || ',' || comp_flg || ',' || play_count FROM score, state"));
-		Assert.DoesNotMatch ("Error|Exception", play.Output);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -92,7 +77,7 @@ public class ResultTests
 		Assert.Contains (post + "Facebook text= url= image=" + play.Folder + "/collection.png", play.Output);
 		Assert.True (File.Exists (Path.Combine (play.Folder, "collection.png")));
 		Assert.Equal (2, play.Value ("neco.db", "SELECT count(*) FROM appear WHERE appearFlg = 1 AND id IN (18, 19)"));
-		Assert.DoesNotMatch ("Error|Exception", play.Output);
+		play.Clean ();
 	}
 
 	/// <summary>In-process: the title on a fresh data folder, then the cases.</summary>
@@ -111,7 +96,7 @@ public class ResultTests
 
 	static void OpenResult (string sql, params object[] values)
 	{
-		Sql (Application.persistentDataPath, "userData.db", sql, values);
+		Play.Sql (Application.persistentDataPath, "userData.db", sql, values);
 		Application.LoadLevel (Scenes.Game);
 		Host.Run (0.1f);
 		GameObject result = GameObject.Find ("GameManager").GetComponent<GameManager> ().resultScreen;
@@ -130,7 +115,7 @@ public class ResultTests
 			(99999, 1, 0, new[] { 5, 6, 7, 15, 17, 25, 27, 28 }), (100000, 500, 0, new int[0]) };
 		InProcess (() => {
 			foreach (var (total, now, found, given) in cases) {
-				Sql (Application.persistentDataPath, "neco.db", "UPDATE appear SET appearFlg = (id IN (1, $0)), newVal = (id IN (1, $0))", found);
+				Play.Sql (Application.persistentDataPath, "neco.db", "UPDATE appear SET appearFlg = (id IN (1, $0)), newVal = (id IN (1, $0))", found);
 				OpenResult ("UPDATE score SET now_score = $0, total_score = $1", now, total);
 				Assert.Equal (given, UnityEngine.Object.FindObjectOfType<ResultScreen> ().myArrayList.Cast<int> ());
 				Assert.Equal (total + now, (int)GameObject.Find ("UserDataDb").GetComponent<UserDataSqlite> ().GetScore () [0] ["total_score"]);

@@ -11,7 +11,6 @@ public class ScenesTests
 			Assert.Contains ("[scene " , play.Output);
 			Assert.Contains (" " + scene + "]", play.Output);
 		}
-		Assert.DoesNotContain ("Error", play.Output);
-		Assert.DoesNotContain ("Exception", play.Output);
+		play.Clean ();
 	}
 }

@@ -1,26 +1,11 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using Xunit;
 
 /// <summary>The title scene's jobs (1-4), analytics (25) and the app's background/foreground (26).</summary>
 public class TitleTests
 {
-	/// <summary>Writes a game database between two runs (a state too long to reach by playing).</summary>
-	internal static void Sql (Play play, string db, string sql, params object[] values)
-	{
-		using (SqliteConnection connection = new SqliteConnection ("Data Source=" + Path.Combine (play.Folder, db) + ";Pooling=False")) {
-			connection.Open ();
-			SqliteCommand command = connection.CreateCommand ();
-			command.CommandText = sql;
-			for (int i = 0; i < values.Length; i++) {
-				command.Parameters.AddWithValue ("$" + i, values [i]);
-			}
-			command.ExecuteNonQuery ();
-		}
-	}
-
 	/// <summary>What the player printed for that command (up to the next command).</summary>
 	internal static string Shown (Play play, string command)
 	{
@@ -36,12 +21,6 @@ public class TitleTests
 		return string.Concat (Regex.Matches (shown, Regex.Escape ("[" + sheet + "_") + "(\\d+)\\]").Select (m => m.Groups [1].Value == "10" ? "/" : m.Groups [1].Value));
 	}
 
-	internal static void Clean (Play play)
-	{
-		Assert.DoesNotContain ("Error", play.Output);
-		Assert.DoesNotContain ("Exception", play.Output);
-	}
-
 	[Fact]
 	public void Job01_LaunchMakesTheRowsCountsStartsAndStartsAdsTuneAndBanners ()
 	{
@@ -55,8 +34,8 @@ public class TitleTests
 
 		Play second = Play.Run ("wait 1", first);
 		Assert.Equal (starts + 1, second.Value ("userData.db", "SELECT start_count FROM state"));
-		Clean (first);
-		Clean (second);
+		first.Clean ();
+		second.Clean ();
 	}
 
 	[Fact]
@@ -64,10 +43,10 @@ public class TitleTests
 	{
 		Play first = Play.Run ("wait 1");
 		// A total of 1234 takes many games: written between the runs.
-		Sql (first, "userData.db", "UPDATE score SET total_score = $0", 1234);
+		Play.Sql (first.Folder, "userData.db", "UPDATE score SET total_score = $0", 1234);
 		Play play = Play.Run ("wait 1; show TitleScore", first);
 		Assert.Equal ("1234", Chars (Shown (play, "show TitleScore"), "common_100neco_count"));
-		Clean (play);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -80,7 +59,7 @@ public class TitleTests
 		}
 		// Only the start button counts a play.
 		Assert.Equal (1, play.Value ("userData.db", "SELECT play_count FROM state"));
-		Clean (play);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -88,8 +67,8 @@ public class TitleTests
 	{
 		Play first = Play.Run ("wait 1");
 		// 100 launches and every other cat found: written between the runs.
-		Sql (first, "userData.db", "UPDATE state SET start_count = $0", 99);
-		Sql (first, "neco.db", "UPDATE appear SET newVal = 1 WHERE id <> $0", 24);
+		Play.Sql (first.Folder, "userData.db", "UPDATE state SET start_count = $0", 99);
+		Play.Sql (first.Folder, "neco.db", "UPDATE appear SET newVal = 1 WHERE id <> $0", 24);
 		Play play = Play.Run ("wait 1; show NewNecoPop; press OkButton; show NewNecoPop; wait 1; show NewNecoPop; press OkButton; wait 1; show StoryScreen", first);
 		Assert.Contains ("NecoNameText  \"Nyanfith ゲット！\"", Shown (play, "show NewNecoPop"));
 		Assert.Contains ("> press OkButton\n> show NewNecoPop\nerror: no active object named NewNecoPop", play.Output);
@@ -98,7 +77,7 @@ public class TitleTests
 		Assert.Equal (1, play.Value ("neco.db", "SELECT newVal FROM appear WHERE id = 24"));
 		// Set to 3, then lowered to 2 by the story map as the ending plays.
 		Assert.Equal (2, play.Value ("userData.db", "SELECT comp_flg FROM score"));
-		Clean (play);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -107,7 +86,7 @@ public class TitleTests
 		Play play = Play.Run ("wait 1; press CollectionButton; wait 1; tap back_button; wait 1; press OptionButton; wait 1; tap Credit_button; wait 1; tap back_button; wait 1; tap back_button; wait 1; press StoryButton; wait 1; press BackButton; wait 1; press StartButton; wait 1");
 		string logged = string.Join (" ", Regex.Matches (play.Output, "GoogleAnalyticsV3.LogScreen (\\w+)").Select (m => m.Groups [1].Value));
 		Assert.Equal ("TitleScene CollectionScene TitleScene OptionScene CreditScene OptionScene TitleScene StoryScene TitleScene GameScene", logged);
-		Clean (play);
+		play.Clean ();
 	}
 
 	[Fact]
@@ -115,6 +94,6 @@ public class TitleTests
 	{
 		Play play = Play.Run ("wait 1; app pause; app resume");
 		Assert.Contains ("> app pause\napplicationWillResignActive or onPause\n> app resume\napplicationDidBecomeActive or onResume\n", play.Output);
-		Clean (play);
+		play.Clean ();
 	}
 }
