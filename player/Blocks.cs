@@ -131,11 +131,7 @@ public static class Blocks
 
 		GameObject detail = Build.Obj ("DetailScreen", c.normal);
 		DetailScreen detailScript = detail.AddComponent<DetailScreen> ();
-		Image paging = Build.Img (detail, "PagingImage", "collection_cassette_common_paging_01", 0f, -4f);
-		ScrollCollectionDetail detailScroll = DetailAll (detail, "", paging.gameObject);
-		Build.Btn (detail, "DetailClose", normal.HideDetail, 2.3f, 4.3f);
-		Build.Btn (detail, "DetailLeft", detailScroll.moveLeft, -2.4f, 0f);
-		Build.Btn (detail, "DetailRight", detailScroll.moveRight, 2.4f, 0f);
+		DetailParts (detail, "", "", normal.HideDetail);
 		Share (detail, "Detail", detailScript.ShereTwitterButtonAction, detailScript.ShereFaceBookButtonAction,
 			detailScript.ShereLineButtonAction, detailScript.ShereTestButtonAction);
 		Build.Off (detail);
@@ -165,11 +161,7 @@ public static class Blocks
 
 		GameObject rareDetail = Build.Obj ("RareDetailScreen", c.rare);
 		DetailScreenRare rareDetailScript = rareDetail.AddComponent<DetailScreenRare> ();
-		Image rarePaging = Build.Img (rareDetail, "RarePagingImage", "collection_cassette_common_paging_01", 0f, -4f);
-		ScrollCollectionDetail rareDetailScroll = DetailAll (rareDetail, "rare_", rarePaging.gameObject);
-		Build.Btn (rareDetail, "RareDetailClose", rare.HideDetail, 2.3f, 4.3f);
-		Build.Btn (rareDetail, "RareDetailLeft", rareDetailScroll.moveLeft, -2.4f, 0f);
-		Build.Btn (rareDetail, "RareDetailRight", rareDetailScroll.moveRight, 2.4f, 0f);
+		DetailParts (rareDetail, "Rare", "rare_", rare.HideDetail);
 		Share (rareDetail, "RareDetail", rareDetailScript.ShereTwitterButtonAction, rareDetailScript.ShereFaceBookButtonAction,
 			rareDetailScript.ShereLineButtonAction, rareDetailScript.ShereTestButtonAction);
 		Build.Off (rareDetail);
@@ -212,6 +204,19 @@ public static class Blocks
 		Build.SR (Build.Obj (prefix + "neko_ketuneko_" + n, scrollView, x, y - 1f));
 		int id = n;
 		Build.Btn (scrollView, prefix + "detail_button_" + n, () => show (id), x, y - 1f);
+	}
+
+	/// <summary>
+	/// A detail screen's (prefix)PagingImage, detailAll (its objects named with slotPrefix) and
+	/// (prefix)DetailClose (close), (prefix)DetailLeft, (prefix)DetailRight.
+	/// </summary>
+	static void DetailParts (GameObject detail, string prefix, string slotPrefix, UnityAction close)
+	{
+		Image paging = Build.Img (detail, prefix + "PagingImage", "collection_cassette_common_paging_01", 0f, -4f);
+		ScrollCollectionDetail scroll = DetailAll (detail, slotPrefix, paging.gameObject);
+		Build.Btn (detail, prefix + "DetailClose", close, 2.3f, 4.3f);
+		Build.Btn (detail, prefix + "DetailLeft", scroll.moveLeft, -2.4f, 0f);
+		Build.Btn (detail, prefix + "DetailRight", scroll.moveRight, 2.4f, 0f);
 	}
 
 	/// <summary>detailAll (local x 0): profile, texts, rarity and the five animated cats.</summary>

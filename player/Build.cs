@@ -39,11 +39,6 @@ public static class Build
 		return go;
 	}
 
-	public static T Add<T> (GameObject go) where T : Component
-	{
-		return go.AddComponent<T> ();
-	}
-
 	/// <summary>A blank placeholder sprite with that name.</summary>
 	public static Sprite Blank (string name)
 	{
@@ -58,9 +53,7 @@ public static class Build
 	/// <summary>A silent placeholder clip with that name.</summary>
 	public static AudioClip Sound (string name)
 	{
-		AudioClip clip = AudioClip.Create (name, 44100, 1, 44100, false);
-		clip.name = name;
-		return clip;
+		return AudioClip.Create (name, 44100, 1, 44100, false);
 	}
 
 	/// <summary>A SpriteRenderer showing a blank sprite of that name (none when null).</summary>

@@ -54,11 +54,12 @@ public static class Program
 		string name = words.Length > 1 ? words [1] : null;
 		switch (words [0]) {
 		case "wait":
-			if (Seconds (words, 1, -1f) < 0f) {
+			float seconds = Seconds (words, 1, -1f);
+			if (seconds < 0f) {
 				Error ("usage: wait SECONDS");
 				break;
 			}
-			Frames (Seconds (words, 1, -1f));
+			Frames (seconds);
 			break;
 		case "tap":
 			Tap (name);
@@ -175,13 +176,19 @@ public static class Program
 		return null;
 	}
 
-	static BoxCollider2D Collider (GameObject go)
+	/// <summary>The T of the first active object of that name (null: error printed, "NAME has no
+	/// what" when the object lacks it).</summary>
+	static T Find<T> (string name, string what) where T : Component
 	{
-		BoxCollider2D box = go.GetComponent<BoxCollider2D> ();
-		if (box == null) {
-			Error (go.name + " has no collider");
+		GameObject go = Find (name);
+		if (go == null) {
+			return null;
 		}
-		return box;
+		T component = go.GetComponent<T> ();
+		if (component == null) {
+			Error (name + " has no " + what);
+		}
+		return component;
 	}
 
 	/// <summary>The world centre of a box collider: its offset turned with the object's z rotation.</summary>
@@ -200,11 +207,7 @@ public static class Program
 	{
 		Vector3 screen;
 		if (name != null) {
-			GameObject go = Find (name);
-			if (go == null) {
-				return;
-			}
-			BoxCollider2D box = Collider (go);
+			BoxCollider2D box = Find<BoxCollider2D> (name, "collider");
 			if (box == null) {
 				return;
 			}
@@ -238,13 +241,8 @@ public static class Program
 
 	static void Press (string name)
 	{
-		GameObject go = Find (name);
-		if (go == null) {
-			return;
-		}
-		Button button = go.GetComponent<Button> ();
+		Button button = Find<Button> (name, "button");
 		if (button == null) {
-			Error (name + " has no button");
 			return;
 		}
 		if (!button.enabled) {
@@ -262,13 +260,8 @@ public static class Program
 			Error ("usage: slide NAME VALUE");
 			return;
 		}
-		GameObject go = Find (name);
-		if (go == null) {
-			return;
-		}
-		Slider slider = go.GetComponent<Slider> ();
+		Slider slider = Find<Slider> (name, "slider");
 		if (slider == null) {
-			Error (name + " has no slider");
 			return;
 		}
 		Guard (() => slider.value = value);
@@ -277,11 +270,7 @@ public static class Program
 
 	static void Until (string name, float seconds)
 	{
-		GameObject go = Find (name);
-		if (go == null) {
-			return;
-		}
-		BoxCollider2D box = Collider (go);
+		BoxCollider2D box = Find<BoxCollider2D> (name, "collider");
 		if (box == null) {
 			return;
 		}

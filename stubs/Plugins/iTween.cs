@@ -37,6 +37,7 @@ public class iTween : MonoBehaviour
 	// Move/Rotate: start and end values; Move/Shake: offset applied so far.
 	Vector3 from, to, applied;
 
+	/// <summary>The keys lower-cased: the tweens read them whatever their case.</summary>
 	public static Hashtable Hash (params object[] args)
 	{
 		Hashtable hash = new Hashtable (args.Length / 2);
@@ -88,21 +89,16 @@ public class iTween : MonoBehaviour
 
 	static void Launch (GameObject target, Hashtable args, Kind kind, bool by)
 	{
-		Hashtable lower = new Hashtable ();
-		foreach (DictionaryEntry e in args) {
-			lower [((string)e.Key).ToLowerInvariant ()] = e.Value;
-		}
-
 		iTween tween = target.AddComponent<iTween> ();
 		tween.kind = kind;
 		tween.by = by;
-		tween.args = lower;
+		tween.args = args;
 		tween.time = tween.Float ("time", 1f);
 		tween.delay = tween.Float ("delay", 0f);
-		tween.isLocal = lower.Contains ("islocal") && Convert.ToBoolean (lower ["islocal"]);
+		tween.isLocal = args.Contains ("islocal") && Convert.ToBoolean (args ["islocal"]);
 		tween.ease = EaseType.easeOutExpo;
-		if (lower.Contains ("easetype")) {
-			object e = lower ["easetype"];
+		if (args.Contains ("easetype")) {
+			object e = args ["easetype"];
 			tween.ease = e is EaseType ? (EaseType)e : (EaseType)Enum.Parse (typeof(EaseType), e.ToString (), true);
 		}
 
