@@ -1,10 +1,11 @@
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>The collection in the game and in its scene (jobs 16 to 19); the rare pager's bounds.</summary>
 public class CollectionTests
 {
-	static string S (Play play, string command, int k = 0) { return ResultTests.Shown (play, command, k); }
+	static string S (Play play, string command, int k = 0) { return Shown (play, command, k); }
 
 	static string Page (string label, int page, int pages)
 	{
@@ -15,7 +16,7 @@ public class CollectionTests
 	[Fact]
 	public void Job16_GameCollectionOpensSwitchesNormalRareAndCloses ()
 	{
-		Play play = Play.Run (ResultTests.Game + "tap Pause; wait 2; press CollectionButton; wait 1; show CollectionScreen; press ToRare; wait 1; show RareCollectionScreen; press ToNormal; wait 1; show CollectionScreen; press CollectionClose; wait 1; show CollectionScreen");
+		Play play = Play.Run (Game + "tap Pause; wait 2; press CollectionButton; wait 1; show CollectionScreen; press ToRare; wait 1; show RareCollectionScreen; press ToNormal; wait 1; show CollectionScreen; press CollectionClose; wait 1; show CollectionScreen");
 
 		Assert.Contains ("SpriteCharOrder4(Clone)  [common_paging_count_number_4]", S (play, "show CollectionScreen"));
 		Assert.Contains ("rare_text_neco_name_1  \"Ozeki\"", S (play, "show RareCollectionScreen"));
@@ -77,7 +78,7 @@ public class CollectionTests
 	[Fact]
 	public void RarePagerStaysWithinPagesOneToThreeAndHidesTheArrowAtEachEnd ()
 	{
-		ResultTests.InProcess (() => {
+		InProcess (() => {
 			Application.LoadLevel (Scenes.Collection);
 			Host.Run (0.1f);
 			GameObject rare = Object.FindObjectOfType<CollectionSceneController> ().rareCollectionScreen;

@@ -1,24 +1,15 @@
-using System;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>The game scene (jobs 5 to 12): play as a user does, from the title's StartButton.</summary>
 public class GameTests
 {
-	const string First = "wait 1; press StartButton; wait 1; press HowToPlayClose; wait 1; ";
-
 	static string Repeat (string commands, int n)
 	{
 		return string.Concat (Enumerable.Repeat (commands, n));
-	}
-
-	/// <summary>n foods opened in time with the teaser (in a fever each tap brings a cat anyway).</summary>
-	static string Foods (int n)
-	{
-		return Repeat ("until karikari_on; tap; ", n);
 	}
 
 	/// <summary>FOODSn / TAPSn written out.</summary>
@@ -76,7 +67,7 @@ public class GameTests
 	public void Job06_TapsOnTheFoodBringCatsInTimeWithTheTeaser ()
 	{
 		string sample = Repeat ("wait 0.1; show necojarashi; ", 240);
-		Play play = Play.Run (First + sample + "show HUD; " + Foods (10) + "wait 1; show; " + sample);
+		Play play = Play.Run (Game + sample + "show HUD; " + Foods (10) + "wait 1; show; " + sample);
 		string[] windows = play.Output.Split ("> show HUD");
 		// 24 seconds at tempo 70 is 28 beats; at tempo 80 (after 10 foods) 32.
 		Assert.InRange (Swings (windows [0]), 27, 29);
@@ -91,7 +82,7 @@ public class GameTests
 	[Fact]
 	public void Job07_HazardsCostLivesAndSendCatsAway ()
 	{
-		Play play = Play.Run (First + Foods (12) + "wait 1; show HUD; until 5nige_on; tap; wait 1; show; until 10nige_on; tap; wait 1; show; "
+		Play play = Play.Run (Game + Foods (12) + "wait 1; show HUD; until 5nige_on; tap; wait 1; show; until 10nige_on; tap; wait 1; show; "
 			+ Foods (5) + "wait 1; show HUD; until lifeminus_on; tap; show; until lifeminus_on; tap; show lifeGauge; until lifeminus_on; tap; wait 1; show");
 		Assert.Equal ("12", Combo (Shown (play, 1)));
 		Assert.Equal (7, Score (Shown (play, 2)));
@@ -114,7 +105,7 @@ public class GameTests
 	[Fact]
 	public void Job08_FeverEveryTwentiethComboBringsACatPerTap ()
 	{
-		Play play = Play.Run (First + Foods (20) + "wait 1.2; show; " + Repeat ("tap; ", 10) + "show HUD; wait 4; show; until karikari_on; tap; show HUD");
+		Play play = Play.Run (Game + Foods (20) + "wait 1.2; show; " + Repeat ("tap; ", 10) + "show HUD; wait 4; show; until karikari_on; tap; show HUD");
 		string fever = Shown (play, 1);
 		Assert.Contains ("playing bgm_fever", fever);
 		Assert.Contains ("Fevertime  [game_fevertime]", fever);
@@ -136,7 +127,7 @@ public class GameTests
 	[Fact]
 	public void Job09_HundredCatsRunTheShowAndClearTheBoard ()
 	{
-		Play play = Play.Run (Expand (First + To99 + "show HUD; until karikari_on; tap; wait 0.5; show; wait 4; show; until karikari_on; tap; show HUD"));
+		Play play = Play.Run (Expand (Game + To99 + "show HUD; until karikari_on; tap; wait 0.5; show; wait 4; show; until karikari_on; tap; show HUD"));
 		Assert.Equal (99, Score (Shown (play, 1)));
 		string show = Shown (play, 2);
 		Assert.Contains ("logo100neco  [game_100neco_logo]", show);
@@ -157,7 +148,7 @@ public class GameTests
 	{
 		// 100 cats (show), combo 41; 19 foods to the third fever, 39 taps: 158; 6 foods: 164.
 		string to164 = To99 + "until karikari_on; tap; wait 5; FOODS19 TAPS39 wait 5; FOODS6 show; ";
-		Play play = Play.Run (Expand (First + to164 + "FOODS2 show feverHuman2; FOODS4 wait 2.5; show"));
+		Play play = Play.Run (Expand (Game + to164 + "FOODS2 show feverHuman2; FOODS4 wait 2.5; show"));
 		Assert.Equal (164, Score (Shown (play, 1)));
 		Assert.Contains ("Count  [game_count_4]", Shown (play, 2));
 		string news = Shown (play, 3);
@@ -183,7 +174,7 @@ public class GameTests
 	[Fact]
 	public void Job10_FeverWithoutTapsFortyFeverTapsAndPlay150BringNewCats ()
 	{
-		Play play = Play.Run (Expand (First + "FOODS20 wait 8; show; FOODS20 TAPS40 wait 8; show"));
+		Play play = Play.Run (Expand (Game + "FOODS20 wait 8; show; FOODS20 TAPS40 wait 8; show"));
 		Assert.Contains ("neco022(Clone)", Shown (play, 1));
 		Assert.Contains ("neco029(Clone)", Shown (play, 2));
 		foreach (int id in new[] { 22, 29 }) {
@@ -202,7 +193,7 @@ public class GameTests
 	[Fact]
 	public void Job11_PauseStoresTheScoreResumesAndQuitsToTheTitle ()
 	{
-		Play play = Play.Run (First + Foods (3) + "tap Pause; wait 1.5; show PauseScreen; press ResumeButton; wait 1; show; until karikari_on; tap; show HUD; "
+		Play play = Play.Run (Game + Foods (3) + "tap Pause; wait 1.5; show PauseScreen; press ResumeButton; wait 1; show; until karikari_on; tap; show HUD; "
 			+ "tap Pause; wait 1.5; press QuitButton; dialog yes; wait 1");
 		string pause = Shown (play, 1);
 		Assert.Contains ("pauseScore\n    SpriteChar(Clone)  [common_100neco_count_3]", pause);
@@ -219,7 +210,7 @@ public class GameTests
 	public void Job12_AnAdRestoresThreeLivesOrTheResultOpens ()
 	{
 		string lose = Repeat ("until lifeminus_on; tap; ", 3) + "wait 1; ";
-		Play play = Play.Run (First + Foods (1) + lose + "show ContinueScreen; press AdButton; wait 1; show; until karikari_on; tap; show HUD; "
+		Play play = Play.Run (Game + Foods (1) + lose + "show ContinueScreen; press AdButton; wait 1; show; until karikari_on; tap; show HUD; "
 			+ lose + "press ResultButton; wait 2; show ResultScreen");
 		Assert.Contains ("now_score\n    SpriteChar(Clone)  [common_100neco_count_1]", Shown (play, 1));
 		Assert.Contains ("Advertisement.Show", play.Output);
@@ -236,10 +227,7 @@ public class GameTests
 	[Fact]
 	public void BackgroundLevelsFollowTheScore ()
 	{
-		Environment.SetEnvironmentVariable ("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory ("game-").FullName);
-		Scenes.Register ();
-		try {
-			Host.Start (Scenes.Game);
+		InProcess (Scenes.Game, () => {
 			Host.Frame ();
 			BackGround background = GameObject.Find ("background").GetComponent<BackGround> ();
 			int[] scores = { 98, 99, 298, 299, 698, 699, 1199, 2199, 3199, 4199, 5199, 6198, 6199, 99999 };
@@ -249,19 +237,14 @@ public class GameTests
 				Assert.Equal ("game_bg_" + levels [i].ToString ("00"), background.GetComponent<SpriteRenderer> ().sprite.name);
 				Assert.Equal ("game_bgtitle_" + levels [i].ToString ("00"), background.bgTitle.GetComponent<SpriteRenderer> ().sprite.name);
 			}
-		} finally {
-			Host.Reset ();
-		}
+		});
 	}
 
 	/// <summary>Combo 150 gives cat 20 and combo 250 cat 31, on the food that reaches them.</summary>
 	[Fact]
 	public void ComboLinesGiveTheirCats ()
 	{
-		Environment.SetEnvironmentVariable ("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory ("game-").FullName);
-		Scenes.Register ();
-		try {
-			Host.Start (Scenes.Title);
+		InProcess (Scenes.Title, () => {
 			Host.Frame ();
 			GameObject.Find ("StartButton").GetComponent<UnityEngine.UI.Button> ().onClick.Invoke ();
 			Host.Run (1);
@@ -282,8 +265,6 @@ public class GameTests
 			}
 			Assert.False (necoData.CheckNewNeco (20));
 			Assert.False (necoData.CheckNewNeco (31));
-		} finally {
-			Host.Reset ();
-		}
+		});
 	}
 }

@@ -1,9 +1,7 @@
-using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
-using static TitleTests;
+using static Play;
 
 /// <summary>Options (20, 21), credits (22) and the story map (23), and the map's level rule.</summary>
 public class OptionStoryTests
@@ -80,17 +78,11 @@ public class OptionStoryTests
 	[Fact]
 	public void MapLevelsLightForTheBestScore ()
 	{
-		string folder = Directory.CreateTempSubdirectory ("maplevels-").FullName;
-		Environment.SetEnvironmentVariable ("PERSISTENT_DATA_PATH", folder);
-		Host.Reset ();
-		Scenes.Register ();
-		try {
-			Host.Start (Scenes.Title);
-			Host.Run (0.5f);
+		InProcess (() => {
 			// best score, highest level lit
 			int[,] cases = { { 0, 1 }, { 98, 1 }, { 99, 2 }, { 299, 3 }, { 698, 3 }, { 1199, 5 }, { 3199, 7 }, { 6198, 9 }, { 6199, 10 }, { 99999, 10 } };
 			for (int c = 0; c < cases.GetLength (0); c++) {
-				Play.Sql (folder, "userData.db", "UPDATE score SET best_score = $0", cases [c, 0]);
+				Play.Sql (Application.persistentDataPath, "userData.db", "UPDATE score SET best_score = $0", cases [c, 0]);
 				GameObject.Find ("StoryButton").GetComponent<Button> ().onClick.Invoke ();
 				Host.Run (0.5f);
 				Assert.Equal ("StoryScene", Host.SceneName);
@@ -104,8 +96,6 @@ public class OptionStoryTests
 				GameObject.Find ("BackButton").GetComponent<Button> ().onClick.Invoke ();
 				Host.Run (0.5f);
 			}
-		} finally {
-			Host.Reset ();
-		}
+		});
 	}
 }

@@ -1,17 +1,30 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// Runs the built player as a user does: its own process, the commands on standard input, a data
-/// folder of its own; then reads what it printed and the databases it left.
+/// folder of its own; then reads what it printed and the databases it left. Also the in-process
+/// start that several test classes share.
 /// </summary>
 public class Play
 {
 	public string Output;
 	public string Folder;
+
+	/// <summary>Commands: a game started from the title, its how-to-play closed.</summary>
+	public const string Game = "wait 1; press StartButton; wait 1; press HowToPlayClose; wait 1; ";
+
+	/// <summary>Commands: n foods opened in time with the teaser (in a fever each tap brings a cat anyway).</summary>
+	public static string Foods (int n)
+	{
+		return string.Concat (Enumerable.Repeat ("until karikari_on; tap; ", n));
+	}
 
 	public static Play Run (string commands, Play before = null)
 	{
@@ -63,5 +76,42 @@ public class Play
 	public void Clean ()
 	{
 		Assert.DoesNotMatch ("Error|Exception", Output);
+	}
+
+	/// <summary>What the k-th run of that command printed (up to the next command).</summary>
+	public static string Shown (Play play, string command, int k = 0)
+	{
+		string[] runs = play.Output.Split ("\n> ").Where (b => b.StartsWith (command + "\n")).ToArray ();
+		Assert.True (k < runs.Length, "not run: " + command);
+		return runs [k].Substring (command.Length + 1);
+	}
+
+	/// <summary>The characters a sprite font shows: the slices of that sheet in order (10 = "/").</summary>
+	public static string Chars (string shown, string sheet)
+	{
+		return string.Concat (Regex.Matches (shown, Regex.Escape ("[" + sheet + "_") + "(\\d+)\\]").Select (m => m.Groups [1].Value == "10" ? "/" : m.Groups [1].Value));
+	}
+
+	/// <summary>In-process: the game's own classes in this process, the scene loaded on a fresh data
+	/// folder, then the cases; the engine reset after.</summary>
+	public static void InProcess (int scene, Action cases)
+	{
+		Environment.SetEnvironmentVariable ("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory ("inprocess-").FullName);
+		try {
+			Scenes.Register ();
+			Host.Start (scene);
+			cases ();
+		} finally {
+			Host.Reset ();
+		}
+	}
+
+	/// <summary>In-process: the title on a fresh data folder (half a second), then the cases.</summary>
+	public static void InProcess (Action cases)
+	{
+		InProcess (Scenes.Title, () => {
+			Host.Run (0.5f);
+			cases ();
+		});
 	}
 }

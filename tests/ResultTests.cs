@@ -1,29 +1,20 @@
-using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Play;
 
 /// <summary>The result, its map and sharing (jobs 13 to 15); the rules of the result and the map.</summary>
 public class ResultTests
 {
-	internal const string Game = "wait 1; press StartButton; wait 1; press HowToPlayClose; wait 1; ";
 	const string Lose = "until lifeminus_on; tap; until lifeminus_on; tap; until lifeminus_on; tap; wait 2; ";
-
-	static string Cats (int taps) { return string.Concat (Enumerable.Repeat ("until karikari_on; tap; ", taps)); }
-
-	/// <summary>What the k-th run of that command printed.</summary>
-	internal static string Shown (Play play, string command, int k = 0)
-	{
-		return play.Output.Split ("\n> ").Where (b => b.StartsWith (command + "\n")).ElementAt (k).Substring (command.Length + 1);
-	}
 
 	[Fact]
 	public void Job13_ResultShowsScoresGivesTotalLineCatsOneByOneAndAsksForAReview ()
 	{
 		Play play = Play.Run ("wait 1");
 		Play.Sql (play.Folder, "userData.db", "UPDATE score SET total_score = $0", 2499);	// just under the 2500 line
-		play = Play.Run (Game + Cats (2) + Lose + "press ResultButton; wait 2; show ResultScreen; show NewNecoPop; press OkButton; wait 1; show NewNecoPop; press OkButton; wait 1; press ReviewLater; show ResultScreen", play);
+		play = Play.Run (Game + Foods (2) + Lose + "press ResultButton; wait 2; show ResultScreen; show NewNecoPop; press OkButton; wait 1; show NewNecoPop; press OkButton; wait 1; press ReviewLater; show ResultScreen", play);
 
 		string result = Shown (play, "show ResultScreen");
 		Assert.Contains ("ResultBestScore\n    SpriteChar(Clone)  [common_100neco_count_2]\n  hightScore  [result_high_score]\n  newNeco  [result_new_neco]\n  ReviewPop", result);
@@ -41,7 +32,7 @@ public class ResultTests
 	{
 		Play play = Play.Run ("wait 1");
 		Play.Sql (play.Folder, "neco.db", "UPDATE appear SET appearFlg = 1, newVal = 2");	// every cat found: the completion
-		play = Play.Run (Game + Cats (110) + "wait 5; " + Lose + "press ResultButton; wait 1; show MapScreen; press StoryClose; wait 1; show StoryScreen; press StoryClose; wait 1; show NewNecoPop; press OkButton; wait 1; show StoryScreen; press StoryClose; "
+		play = Play.Run (Game + Foods (110) + "wait 5; " + Lose + "press ResultButton; wait 1; show MapScreen; press StoryClose; wait 1; show StoryScreen; press StoryClose; wait 1; show NewNecoPop; press OkButton; wait 1; show StoryScreen; press StoryClose; "
 			+ "press BackButton; wait 1; press StartButton; wait 1; " + Lose + "press ResultButton; wait 1; press RetryButton; wait 1; " + Lose + "press ResultButton; wait 1; press TitleBackButton; wait 1", play);
 
 		string map = Shown (play, "show MapScreen");
@@ -62,7 +53,7 @@ public class ResultTests
 	[Fact]
 	public void Job15_SharesPostTextAddressImageAndTheTestShareGivesCatsAndAContinue ()
 	{
-		Play play = Play.Run (Game + Cats (1) + "tap Pause; wait 2; press PauseTwitter; press PauseTest; wait 2; show NewNecoPop; press OkButton; press ResumeButton; wait 5; " + Lose
+		Play play = Play.Run (Game + Foods (1) + "tap Pause; wait 2; press PauseTwitter; press PauseTest; wait 2; show NewNecoPop; press OkButton; press ResumeButton; wait 5; " + Lose
 			+ "press ContinueLine; press ContinueTest; wait 1; show lifeGauge; " + Lose + "press ResultButton; wait 2; press ResultLine; press ResultTest; wait 2; show NewNecoPop; press OkButton; press StoryClose; "
 			+ "press TitleBackButton; wait 1; press CollectionButton; wait 1; press detail_button_1; wait 1; press DetailFacebook");
 		string post = "SocialConnector.PostMessage ", shot = " # 100ねこ url=https://app.example/overview image=" + play.Folder + "/screenshot.png";
@@ -78,20 +69,6 @@ public class ResultTests
 		Assert.True (File.Exists (Path.Combine (play.Folder, "collection.png")));
 		Assert.Equal (2, play.Value ("neco.db", "SELECT count(*) FROM appear WHERE appearFlg = 1 AND id IN (18, 19)"));
 		play.Clean ();
-	}
-
-	/// <summary>In-process: the title on a fresh data folder, then the cases.</summary>
-	internal static void InProcess (Action cases)
-	{
-		Environment.SetEnvironmentVariable ("PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory ("rules-").FullName);
-		try {
-			Scenes.Register ();
-			Host.Start (Scenes.Title);
-			Host.Run (0.5f);
-			cases ();
-		} finally {
-			Host.Reset ();
-		}
 	}
 
 	static void OpenResult (string sql, params object[] values)

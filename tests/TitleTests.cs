@@ -2,25 +2,11 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
+using static Play;
 
 /// <summary>The title scene's jobs (1-4), analytics (25) and the app's background/foreground (26).</summary>
 public class TitleTests
 {
-	/// <summary>What the player printed for that command (up to the next command).</summary>
-	internal static string Shown (Play play, string command)
-	{
-		int start = play.Output.IndexOf ("> " + command + "\n");
-		Assert.True (start >= 0, "not run: " + command);
-		int end = play.Output.IndexOf ("\n> ", start + 2);
-		return end < 0 ? play.Output.Substring (start) : play.Output.Substring (start, end - start);
-	}
-
-	/// <summary>The characters a sprite font shows: the slices of that sheet in order (10 = "/").</summary>
-	internal static string Chars (string shown, string sheet)
-	{
-		return string.Concat (Regex.Matches (shown, Regex.Escape ("[" + sheet + "_") + "(\\d+)\\]").Select (m => m.Groups [1].Value == "10" ? "/" : m.Groups [1].Value));
-	}
-
 	[Fact]
 	public void Job01_LaunchMakesTheRowsCountsStartsAndStartsAdsTuneAndBanners ()
 	{
