@@ -22,7 +22,6 @@ public class SqliteDatabase
 		this.connectionString = new SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString ();
 
 		if (!File.Exists (path)) {
-			Directory.CreateDirectory (Application.persistentDataPath);
 			string schema = File.ReadAllText (Path.Combine (Application.streamingAssetsPath, Path.GetFileNameWithoutExtension (dbName) + ".sql"));
 			ExecuteNonQuery (schema);
 		}
