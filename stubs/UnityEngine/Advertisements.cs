@@ -10,7 +10,6 @@ namespace UnityEngine.Advertisements
 	{
 		public Action<ShowResult> resultCallback { get; set; }
 		public bool pause { get; set; }
-		public string gamerSid { get; set; }
 	}
 
 	public static class Advertisement
@@ -21,27 +20,17 @@ namespace UnityEngine.Advertisements
 
 		public static bool isSupported { get { return true; } }
 		public static bool isInitialized { get { return s_Initialized; } }
-		public static bool isShowing { get { return false; } }
-		public static bool testMode { get; private set; }
 
-		public static void Initialize(string gameId) { Initialize(gameId, false); }
 		public static void Initialize(string gameId, bool testMode)
 		{
 			Console.WriteLine("Advertisement.Initialize " + gameId);
-			Advertisement.testMode = testMode;
 			s_Initialized = true;
 		}
 
 		/// <summary>True once initialised.</summary>
-		public static bool IsReady() { return s_Initialized; }
-		public static bool IsReady(string placementId) { return s_Initialized; }
-		public static bool isReady() { return s_Initialized; }
 		public static bool isReady(string zoneId) { return s_Initialized; }
 
 		/// <summary>Prints, then reports the placeholder ad as watched to its end.</summary>
-		public static void Show() { Show(null, null); }
-		public static void Show(string placementId) { Show(placementId, null); }
-		public static void Show(ShowOptions options) { Show(null, options); }
 		public static void Show(string placementId, ShowOptions options)
 		{
 			Console.WriteLine("Advertisement.Show");

@@ -9,25 +9,12 @@ namespace UnityEngine
 	{
 		public AnimationClip defaultClip { get; set; }
 		public Dictionary<string, AnimationClip> boolClips { get; set; } = new Dictionary<string, AnimationClip>();
-
-		public AnimationClip[] animationClips
-		{
-			get
-			{
-				var list = new List<AnimationClip>();
-				if ((object)defaultClip != null) list.Add(defaultClip);
-				foreach (AnimationClip c in boolClips.Values) if (!list.Contains(c)) list.Add(c);
-				return list.ToArray();
-			}
-		}
 	}
 
 	public class AnimationClip : Object
 	{
 		public float length { get; set; }
-		public bool legacy { get; set; }
 		public List<AnimationEvent> events { get; set; } = new List<AnimationEvent>();
-		public void AddEvent(AnimationEvent evt) { events.Add(evt); }
 	}
 
 	public sealed class AnimationEvent
@@ -35,24 +22,10 @@ namespace UnityEngine
 		public float time { get; set; }
 		public string functionName { get; set; } = "";
 		public float floatParameter { get; set; }
-		public int intParameter { get; set; }
-		public string stringParameter { get; set; } = "";
-		public Object objectReferenceParameter { get; set; }
 	}
 
-	public struct AnimatorStateInfo
-	{
-		internal string m_Name;
-		internal float m_NormalizedTime, m_Length;
-
-		public float normalizedTime { get { return m_NormalizedTime; } }
-		public float length { get { return m_Length; } }
-		public float speed { get { return 1f; } }
-		public bool loop { get { return false; } }
-		public int shortNameHash { get { return Animator.StringToHash(m_Name ?? ""); } }
-		public int fullPathHash { get { return Animator.StringToHash("Base Layer." + (m_Name ?? "")); } }
-		public bool IsName(string name) { return name == m_Name || name == "Base Layer." + m_Name; }
-	}
+	/// <summary>A type a script declares a field of (and never fills).</summary>
+	public struct AnimatorStateInfo { }
 
 	public class Animator : Behaviour
 	{
@@ -60,10 +33,8 @@ namespace UnityEngine
 		[NonSerialized] AnimationClip m_Clip;
 		[NonSerialized] double m_Time;
 		[NonSerialized] bool m_Playing, m_Fresh;
-		[NonSerialized] Dictionary<string, object> m_Params = new Dictionary<string, object>();
 
 		public float speed { get; set; } = 1f;
-		public bool applyRootMotion { get; set; }
 
 		public RuntimeAnimatorController runtimeAnimatorController
 		{
@@ -76,43 +47,21 @@ namespace UnityEngine
 		}
 
 		internal override void EnabledChanged(bool value) { if (value) Restart(); }
-		internal override void OnCloned(Component source) { m_Params = new Dictionary<string, object>(); }
 
 		/// <summary>Plays the default clip from its start (the object became active, or time forced to 0).</summary>
-		internal void Restart() { PlayClip((object)m_Controller == null ? null : m_Controller.defaultClip, 0f); }
+		internal void Restart() { PlayClip((object)m_Controller == null ? null : m_Controller.defaultClip); }
 
-		void PlayClip(AnimationClip clip, float at)
+		void PlayClip(AnimationClip clip)
 		{
 			m_Clip = clip;
-			m_Time = (object)clip == null ? 0 : at;
+			m_Time = 0;
 			m_Playing = (object)clip != null;
 			m_Fresh = true;
 		}
 
 		public void SetBool(string name, bool value)
 		{
-			m_Params[name] = value;
-			if (value && (object)m_Controller != null && m_Controller.boolClips.TryGetValue(name, out AnimationClip clip)) PlayClip(clip, 0f);
-		}
-		public bool GetBool(string name) { return m_Params.TryGetValue(name, out object v) && v is bool b && b; }
-		public void SetTrigger(string name) { SetBool(name, true); m_Params.Remove(name); }
-		public void ResetTrigger(string name) { m_Params.Remove(name); }
-		public void SetInteger(string name, int value) { m_Params[name] = value; }
-		public int GetInteger(string name) { return m_Params.TryGetValue(name, out object v) && v is int i ? i : 0; }
-		public void SetFloat(string name, float value) { m_Params[name] = value; }
-		public float GetFloat(string name) { return m_Params.TryGetValue(name, out object v) && v is float f ? f : 0f; }
-
-		public void Play(string stateName) { Play(stateName, -1, 0f); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-		public void Play(string stateName, int layer, float normalizedTime)
-		{
-			if ((object)m_Controller == null) return;
-			foreach (AnimationClip c in m_Controller.animationClips)
-				if (c.name == stateName)
-				{
-					PlayClip(c, float.IsInfinity(normalizedTime) ? 0f : normalizedTime * c.length);
-					return;
-				}
+			if (value && (object)m_Controller != null && m_Controller.boolClips.TryGetValue(name, out AnimationClip clip)) PlayClip(clip);
 		}
 
 		/// <summary>Sets the playing clip's time; 0 plays the default clip from its start.</summary>
@@ -122,14 +71,6 @@ namespace UnityEngine
 			m_Time = normalizedTime * m_Clip.length;
 			m_Playing = m_Time < m_Clip.length;
 		}
-
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
-		{
-			float len = (object)m_Clip == null ? 0f : m_Clip.length;
-			return new AnimatorStateInfo { m_Name = (object)m_Clip == null ? "" : m_Clip.name, m_Length = len, m_NormalizedTime = len > 0f ? (float)(m_Time / len) : 1f };
-		}
-
-		public static int StringToHash(string name) { return name.GetHashCode(); }
 
 		/// <summary>The frame's animation step: advances the clip by dt * speed and fires the events it passes.</summary>
 		internal void Advance(float dt)
@@ -166,8 +107,7 @@ namespace UnityEngine
 					if (ps.Length == 1)
 					{
 						Type t = ps[0].ParameterType;
-						arg = t == typeof(float) ? e.floatParameter : t == typeof(int) ? e.intParameter : t == typeof(string) ? e.stringParameter
-							: t == typeof(AnimationEvent) ? e : (object)e.objectReferenceParameter;
+						arg = t == typeof(float) ? e.floatParameter : t == typeof(AnimationEvent) ? e : (object)null;
 					}
 					found = true;
 					Messages.InvokeOrStart(mb, m, arg, ps.Length == 1);

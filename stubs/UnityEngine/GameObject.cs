@@ -16,13 +16,7 @@ namespace UnityEngine
 		[NonSerialized] internal bool m_Delivered; // activation callbacks delivered (live and active)
 		[NonSerialized] Transform m_Transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { World.SyncOne(this); }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			World.SyncOne(this);
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		internal GameObject(string name, bool clone)
 		{
@@ -44,7 +38,6 @@ namespace UnityEngine
 
 		public string tag { get { return m_Tag; } set { m_Tag = value; } }
 		public int layer { get { return m_Layer; } set { m_Layer = value; } }
-		public bool CompareTag(string tag) { return m_Tag == tag; }
 
 		public bool activeSelf { get { return m_ActiveSelf; } }
 		public bool activeInHierarchy
@@ -56,7 +49,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -71,16 +63,6 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			if (type == typeof(Transform)) return m_Transform;
-			if (type == typeof(RectTransform))
-			{
-				if (m_Transform is RectTransform rt) return rt;
-				var r = new RectTransform();
-				m_Transform.MoveTo(r);
-				m_Components[m_Components.IndexOf(m_Transform)] = r;
-				r.m_GameObject = this;
-				m_Transform = r;
-				return r;
-			}
 			var c = (Component)Activator.CreateInstance(type, true);
 			Attach(c);
 			if (m_Delivered) World.Deliver(c);
@@ -94,14 +76,7 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c)) return c;
 			return null;
 		}
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-				if (c.GetType().Name == type) return c;
-			return null;
-		}
 		public T[] GetComponents<T>() { return ComponentsOf(typeof(T)).ConvertAll(c => (T)(object)c).ToArray(); }
-		public Component[] GetComponents(Type type) { return ComponentsOf(type).ToArray(); }
 		internal List<Component> ComponentsOf(Type type)
 		{
 			var list = new List<Component>();
@@ -110,66 +85,25 @@ namespace UnityEngine
 			return list;
 		}
 
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-		public Component GetComponentInChildren(Type type, bool includeInactive)
-		{
-			List<Component> all = InChildren(type, includeInactive);
-			return all.Count > 0 ? all[0] : null;
-		}
-		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return InChildren(typeof(T), includeInactive).ConvertAll(c => (T)(object)c).ToArray(); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return InChildren(type, includeInactive).ToArray(); }
-
-		internal List<Component> InChildren(Type type, bool includeInactive)
+		/// <summary>The first of that type on this active object or its active children, depth first.</summary>
+		public T GetComponentInChildren<T>()
 		{
 			var list = new List<Component>();
-			Collect(this, type, includeInactive, list);
-			return list;
+			Collect(this, typeof(T), list);
+			return (T)(object)(list.Count > 0 ? list[0] : null);
 		}
-		static void Collect(GameObject go, Type type, bool includeInactive, List<Component> list)
+		static void Collect(GameObject go, Type type, List<Component> list)
 		{
-			if (!includeInactive && !go.activeInHierarchy) return;
+			if (!go.activeInHierarchy) return;
 			list.AddRange(go.ComponentsOf(type));
-			foreach (Transform child in go.transform.m_Children) Collect(child.gameObject, type, includeInactive, list);
-		}
-
-		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-		public Component GetComponentInParent(Type type)
-		{
-			for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-			{
-				Component c = t.gameObject.GetComponent(type);
-				if ((object)c != null) return c;
-			}
-			return null;
-		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-				if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-			return list.ToArray();
+			foreach (Transform child in go.transform.m_Children) Collect(child.gameObject, type, list);
 		}
 
 		// ---- messages ----
 
 		public void SendMessage(string methodName) { Messages.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { Messages.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.Send(this, methodName, value, true, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Messages.Send(this, methodName, null, false, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			Messages.Send(this, methodName, parameter, parameter != null, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in m_Transform.m_Children.ToArray())
-				child.gameObject.BroadcastMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-		}
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-				Messages.Send(t.gameObject, methodName, value, value != null, SendMessageOptions.DontRequireReceiver);
-		}
 
 		// ---- finding ----
 
@@ -202,12 +136,5 @@ namespace UnityEngine
 				if (go.m_Tag == tag) list.Add(go);
 			return list.ToArray();
 		}
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in World.SceneObjects())
-				if (go.m_Tag == tag) return go;
-			return null;
-		}
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
 	}
 }

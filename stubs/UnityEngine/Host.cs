@@ -56,9 +56,8 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			World.frame++;
-			World.deltaTime = Step * World.timeScale;
+			World.deltaTime = Step;
 			World.time += World.deltaTime;
-			World.unscaledTime += Step;
 			Input.BeginFrame();
 			World.StartPhase();
 			World.UpdatePhase("Update");
@@ -114,7 +113,6 @@ namespace UnityEngine
 			Material.Reset();
 			Camera.Reset();
 			Advertisements.Advertisement.Reset();
-			Application.quitRequested = false;
 			GUI.color = Color.white;
 			Step = 1f / 60f;
 			ResetScriptStatics();
@@ -126,18 +124,11 @@ namespace UnityEngine
 		static Dictionary<FieldInfo, object> ScriptStatics()
 		{
 			var values = new Dictionary<FieldInfo, object>();
-			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+			foreach (Type t in World.ScriptTypes())
 			{
-				if (!World.ReferencesEngine(asm)) continue;
-				Type[] types;
-				try { types = asm.GetTypes(); }
-				catch (ReflectionTypeLoadException e) { types = e.Types; }
-				foreach (Type t in types)
-				{
-					if (t == null || !typeof(Object).IsAssignableFrom(t) || t.ContainsGenericParameters) continue;
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsLiteral && !f.IsInitOnly) values[f] = f.GetValue(null);
-				}
+				if (!typeof(Object).IsAssignableFrom(t) || t.ContainsGenericParameters) continue;
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsLiteral && !f.IsInitOnly) values[f] = f.GetValue(null);
 			}
 			return values;
 		}

@@ -3,22 +3,10 @@
 
 namespace UnityEngine.SceneManagement
 {
-	/// <summary>A loaded scene (the one loaded last by Application.LoadLevel).</summary>
-	public struct Scene
-	{
-		public string name { get { return World.sceneName; } }
-		public int buildIndex { get { return World.sceneIndex; } }
-		public bool isLoaded { get { return World.sceneIndex >= 0; } }
-		public bool IsValid() { return isLoaded; }
-	}
+	public struct Scene { }
 }
 
 namespace UnityEngine.SocialPlatforms
 {
-	public struct Range
-	{
-		public int from;
-		public int count;
-		public Range(int fromValue, int valueCount) { from = fromValue; count = valueCount; }
-	}
+	public struct Range { }
 }

@@ -1,6 +1,5 @@
 // Unity engine stand-in: 2D colliders (boxes turned with the object's z rotation), OverlapPoint, and
 // the trigger contacts (OnTriggerEnter2D/Stay2D/Exit2D) the loop sends each frame.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +8,6 @@ namespace UnityEngine
 	{
 		public bool isTrigger { get; set; }
 		public Vector2 offset { get; set; }
-		public Rigidbody2D attachedRigidbody { get { return GetComponent<Rigidbody2D>(); } }
 
 		internal virtual Vector2 BoxSize { get { return Vector2.one; } }
 
@@ -32,18 +30,6 @@ namespace UnityEngine
 			Vector2 d = point - c;
 			return Mathf.Abs(Vector2.Dot(d, u)) <= h.x && Mathf.Abs(Vector2.Dot(d, v)) <= h.y;
 		}
-
-		public bool IsTouching(Collider2D other) { return Physics2D.Overlaps(this, other); }
-
-		public Bounds bounds
-		{
-			get
-			{
-				Box(out Vector2 c, out Vector2 h, out Vector2 u, out Vector2 v);
-				Vector2 e = new Vector2(Mathf.Abs(u.x) * h.x + Mathf.Abs(v.x) * h.y, Mathf.Abs(u.y) * h.x + Mathf.Abs(v.y) * h.y);
-				return new Bounds(new Vector3(c.x, c.y, transform.position.z), new Vector3(e.x * 2f, e.y * 2f, 0f));
-			}
-		}
 	}
 
 	public sealed class BoxCollider2D : Collider2D
@@ -52,35 +38,8 @@ namespace UnityEngine
 		internal override Vector2 BoxSize { get { return size; } }
 	}
 
-	public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
-
-	public sealed class Rigidbody2D : Component
-	{
-		public bool isKinematic { get; set; }
-		public float gravityScale { get; set; } = 1f;
-		public RigidbodyType2D bodyType { get; set; }
-		public Vector2 velocity { get; set; }
-	}
-
-	public struct Bounds
-	{
-		public Vector3 center, size;
-		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
-		public Vector3 extents { get { return size / 2f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
-		public bool Contains(Vector3 p)
-		{
-			Vector3 lo = min, hi = max;
-			return p.x >= lo.x && p.x <= hi.x && p.y >= lo.y && p.y <= hi.y && p.z >= lo.z && p.z <= hi.z;
-		}
-	}
-
 	public static class Physics2D
 	{
-		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
-
 		static readonly List<KeyValuePair<Collider2D, Collider2D>> contacts = new List<KeyValuePair<Collider2D, Collider2D>>();
 
 		internal static void Reset() { contacts.Clear(); }
@@ -91,22 +50,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>The collider under the point: of those that hold it, the last created.</summary>
-		public static Collider2D OverlapPoint(Vector2 point) { return OverlapPoint(point, AllLayers); }
-		public static Collider2D OverlapPoint(Vector2 point, int layerMask)
+		public static Collider2D OverlapPoint(Vector2 point)
 		{
 			for (int i = World.colliders.Count - 1; i >= 0; i--)
 			{
 				Collider2D c = World.colliders[i];
-				if (Usable(c) && (layerMask & (1 << c.gameObject.layer)) != 0 && c.OverlapPoint(point)) return c;
+				if (Usable(c) && c.OverlapPoint(point)) return c;
 			}
 			return null;
-		}
-		public static Collider2D[] OverlapPointAll(Vector2 point)
-		{
-			var list = new List<Collider2D>();
-			foreach (Collider2D c in World.colliders)
-				if (Usable(c) && c.OverlapPoint(point)) list.Add(c);
-			return list.ToArray();
 		}
 
 		/// <summary>Oriented-box overlap (separating axes).</summary>
@@ -169,12 +120,7 @@ namespace UnityEngine
 		static void Tell(Collider2D self, Collider2D other, string message)
 		{
 			if (self.m_Destroyed || !self.gameObject.m_Delivered) return;
-			foreach (Component c in self.gameObject.m_Components.ToArray())
-			{
-				if (!(c is MonoBehaviour mb) || mb.m_Destroyed) continue;
-				var m = Messages.Find(mb.GetType(), message, other, true);
-				if (m != null) Messages.InvokeOrStart(mb, m, other, true);
-			}
+			Messages.Send(self.gameObject, message, other, true, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

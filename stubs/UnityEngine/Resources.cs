@@ -31,32 +31,26 @@ namespace UnityEngine
 		}
 
 		/// <summary>Every asset registered under the path (or a folder below it), in order.</summary>
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-		public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
-		public static Object[] LoadAll(string path, Type systemTypeInstance)
+		public static T[] LoadAll<T>(string path) where T : Object
 		{
-			var found = new List<Object>();
+			var found = new List<T>();
 			foreach (var entry in assets)
 				if (entry.Key == path || entry.Key.StartsWith(path.TrimEnd('/') + "/") || path == "")
 					foreach (Object o in entry.Value)
-						if (!Object.IsNull(o) && systemTypeInstance.IsInstanceOfType(o)) found.Add(o);
+						if (!Object.IsNull(o) && o is T t) found.Add(t);
 			return found.ToArray();
 		}
 
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 
 	public class TextAsset : Object
 	{
 		readonly byte[] m_Bytes;
 
-		public TextAsset() : this("") { }
-		public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text); }
 		internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
 
 		public string text { get { return Utf8(m_Bytes); } }
-		public byte[] bytes { get { return m_Bytes; } }
 		public override string ToString() { return text; }
 
 		internal static string Utf8(byte[] b)
@@ -67,36 +61,21 @@ namespace UnityEngine
 	}
 
 	/// <summary>Reads a local file ("file://" address or a plain path) at once; yield it to wait (done).</summary>
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW : CustomYieldInstruction
 	{
 		readonly byte[] m_Bytes;
 
 		public WWW(string url)
 		{
-			this.url = url;
 			string path = url.StartsWith("file://") ? url.Substring(7) : url;
 			try { m_Bytes = File.ReadAllBytes(path); }
 			catch (Exception e) { error = (e is FileNotFoundException || e is DirectoryNotFoundException) ? "404 Not Found: " + url : e.Message; }
 		}
 
-		public string url { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get { return true; } }
 		public float progress { get { return 1f; } }
 		public override bool keepWaiting { get { return false; } }
 		public byte[] bytes { get { return m_Bytes ?? new byte[0]; } }
-		public string text { get { return m_Bytes == null ? "" : TextAsset.Utf8(m_Bytes); } }
-		public Texture2D texture
-		{
-			get
-			{
-				var t = new Texture2D(2, 2);
-				if (m_Bytes != null) t.LoadImage(m_Bytes);
-				return t;
-			}
-		}
-		public void LoadImageIntoTexture(Texture2D tex) { if (m_Bytes != null) tex.LoadImage(m_Bytes); }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-		public void Dispose() { }
 	}
 }

@@ -13,7 +13,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> all = new List<Coroutine>();
 		static bool inEndOfFrame;
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string name)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (Object.IsNull(owner) || !owner.gameObject.activeInHierarchy)
@@ -21,7 +21,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner?.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, routine = routine, methodName = name };
+			var co = new Coroutine { owner = owner, routine = routine };
 			all.Add(co);
 			Step(co);
 			return co;

@@ -81,7 +81,7 @@ namespace UnityEngine
 		internal static void InvokeOrStart(MonoBehaviour target, MethodInfo m, object arg, bool hasArg)
 		{
 			object r = Invoke(target, m, arg, hasArg);
-			if (r is IEnumerator e && (object)target != null) Coroutines.Start(target, e, m.Name);
+			if (r is IEnumerator e && (object)target != null) Coroutines.Start(target, e);
 		}
 
 		static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> lifecycle = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();

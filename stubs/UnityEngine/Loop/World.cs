@@ -11,7 +11,6 @@ namespace UnityEngine
 		public MonoBehaviour owner;
 		public string method;
 		public double due;
-		public float rate;
 		public long seq;
 	}
 
@@ -34,8 +33,8 @@ namespace UnityEngine
 		static bool firstLoadDone;
 
 		internal static bool started, building;
-		internal static double time, unscaledTime;
-		internal static float deltaTime, timeScale = 1f;
+		internal static double time;
+		internal static float deltaTime;
 		internal static int frame;
 		static long seq;
 
@@ -51,7 +50,7 @@ namespace UnityEngine
 			Coroutines.all.Clear();
 			sceneIndex = -1; sceneName = "";
 			firstLoadDone = started = building = false;
-			time = unscaledTime = 0; deltaTime = 0f; timeScale = 1f; frame = 0;
+			time = 0; deltaTime = 0f; frame = 0;
 		}
 
 		// ---- registry ----
@@ -147,11 +146,7 @@ namespace UnityEngine
 					mb.m_Awoken = true;
 					Messages.CallLifecycle(mb, "Awake");
 				}
-				if (mb.enabled && !mb.m_OnEnableSent && !mb.m_Destroyed && mb.gameObject.m_Delivered)
-				{
-					mb.m_OnEnableSent = true;
-					Messages.CallLifecycle(mb, "OnEnable");
-				}
+				if (mb.enabled && !mb.m_Destroyed && mb.gameObject.m_Delivered) mb.SendOnEnable();
 			}
 			else if (c is Animator a && a.enabled) a.Restart();
 		}
@@ -162,11 +157,7 @@ namespace UnityEngine
 			{
 				if (!(c is MonoBehaviour mb)) continue;
 				Coroutines.Stop(co => ReferenceEquals(co.owner, mb));
-				if (mb.m_OnEnableSent)
-				{
-					mb.m_OnEnableSent = false;
-					Messages.CallLifecycle(mb, "OnDisable");
-				}
+				mb.SendOnDisable();
 			}
 		}
 
@@ -201,9 +192,9 @@ namespace UnityEngine
 				if (!a.m_Destroyed && a.enabled && a.gameObject.m_Delivered) a.Advance(deltaTime);
 		}
 
-		internal static void AddInvoke(MonoBehaviour mb, string method, float t, float rate)
+		internal static void AddInvoke(MonoBehaviour mb, string method, float t)
 		{
-			invokes.Add(new Invocation { owner = mb, method = method, due = time + t, rate = rate, seq = ++seq });
+			invokes.Add(new Invocation { owner = mb, method = method, due = time + t, seq = ++seq });
 		}
 
 		internal static void InvokePhase()
@@ -215,10 +206,8 @@ namespace UnityEngine
 					if (inv.due <= time + Eps && (next == null || inv.due < next.due || (inv.due == next.due && inv.seq < next.seq))) next = inv;
 				if (next == null) return;
 				MonoBehaviour mb = next.owner;
-				bool alive = !Object.IsNull(mb) && mb.gameObject.m_Delivered;
-				if (next.rate > 0f && alive) { next.due += next.rate; next.seq = ++seq; }
-				else invokes.Remove(next);
-				if (!alive) continue;
+				invokes.Remove(next);
+				if (Object.IsNull(mb) || !mb.gameObject.m_Delivered) continue;
 				MethodInfo m = Messages.Find(mb.GetType(), next.method, null, false);
 				if (m == null) Debug.LogError("Trying to Invoke method: " + mb.GetType().Name + "." + next.method + " couldn't be called.");
 				else Messages.InvokeOrStart(mb, m, null, false);
@@ -291,7 +280,7 @@ namespace UnityEngine
 		{
 			Coroutines.Stop(co => ReferenceEquals(co.owner, mb));
 			invokes.RemoveAll(i => ReferenceEquals(i.owner, mb));
-			if (disable && mb.m_OnEnableSent) { mb.m_OnEnableSent = false; Messages.CallLifecycle(mb, "OnDisable"); }
+			if (disable) mb.SendOnDisable();
 			if (mb.m_Awoken) Messages.CallLifecycle(mb, "OnDestroy");
 		}
 
@@ -364,6 +353,15 @@ namespace UnityEngine
 
 		static void RunRuntimeInitializers()
 		{
+			foreach (Type t in ScriptTypes())
+				foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (m.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute), false) && m.GetParameters().Length == 0)
+						Messages.InvokeOrStart(null, m, null, false);
+		}
+
+		/// <summary>The types of the loaded assemblies that use the engine (the game's scripts).</summary>
+		internal static IEnumerable<Type> ScriptTypes()
+		{
 			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				if (!ReferencesEngine(asm)) continue;
@@ -371,12 +369,7 @@ namespace UnityEngine
 				try { types = asm.GetTypes(); }
 				catch (ReflectionTypeLoadException e) { types = e.Types; }
 				foreach (Type t in types)
-				{
-					if (t == null) continue;
-					foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (m.IsDefined(typeof(RuntimeInitializeOnLoadMethodAttribute), false) && m.GetParameters().Length == 0)
-							Messages.InvokeOrStart(null, m, null, false);
-				}
+					if (t != null) yield return t;
 			}
 		}
 
