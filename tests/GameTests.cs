@@ -240,9 +240,9 @@ public class GameTests
 		});
 	}
 
-	/// <summary>Combo 150 gives cat 20 and combo 250 cat 31, on the food that reaches them.</summary>
-	[Fact]
-	public void ComboLinesGiveTheirCats ()
+	/// <summary>In-process: a game started from the title, its how-to-play closed, then the cases
+	/// with its GameManager.</summary>
+	static void InGame (System.Action<GameManager> cases)
 	{
 		InProcess (Scenes.Title, () => {
 			Host.Frame ();
@@ -250,21 +250,81 @@ public class GameTests
 			Host.Run (1);
 			GameManager game = GameObject.Find ("GameManager").GetComponent<GameManager> ();
 			game.HowToPlayClose ();
+			cases (game);
+		});
+	}
+
+	static System.Reflection.FieldInfo Field (string name)
+	{
+		return typeof (GameManager).GetField (name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+	}
+
+	/// <summary>Runs frames while the teaser's contact with the zone is (or is not) as asked.</summary>
+	static void While (string zone, bool touched)
+	{
+		Collider2D collider = GameObject.Find (zone).GetComponent<Collider2D> ();
+		for (int i = 0; i < 300 && Host.IsTouched (collider) == touched; i++) {
+			Host.Frame ();
+		}
+	}
+
+	static void Tap ()
+	{
+		Host.Touch (new Vector3 (360, 640, 0));
+		Host.Frame ();
+	}
+
+	/// <summary>Combo 150 gives cat 20 and combo 250 cat 31, on the food that reaches them.</summary>
+	[Fact]
+	public void ComboLinesGiveTheirCats ()
+	{
+		InGame (game => {
 			NecoDataSqlite necoData = GameObject.Find ("NecoDataDb").GetComponent<NecoDataSqlite> ();
-			System.Reflection.FieldInfo combo = typeof (GameManager).GetField ("comboCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
-			Collider2D food = GameObject.Find ("karikari_on").GetComponent<Collider2D> ();
+			System.Reflection.FieldInfo combo = Field ("comboCount");
 			foreach (int line in new[] { 150, 250 }) {
 				combo.SetValue (game, line - 1);
-				for (int i = 0; i < 300 && !Host.IsTouched (food); i++) {
-					Host.Frame ();
-				}
-				Host.Touch (new Vector3 (360, 640, 0));
-				Host.Frame ();
+				While ("karikari_on", false);
+				Tap ();
 				Assert.Equal (line, (int)combo.GetValue (game));
 				Host.Run (5);
 			}
 			Assert.False (necoData.CheckNewNeco (20));
 			Assert.False (necoData.CheckNewNeco (31));
+		});
+	}
+
+	/// <summary>Issue 10: a tap once the teaser has left the food, before it reaches another zone,
+	/// opens no food.</summary>
+	[Fact]
+	public void ATapAfterTheTeaserLeftTheFoodBringsNoCat ()
+	{
+		InGame (game => {
+			While ("karikari_on", false);
+			While ("karikari_on", true);
+			Assert.False (Host.IsTouched (GameObject.Find ("lifeminus_on").GetComponent<Collider2D> ()));
+			Assert.False (Host.IsTouched (GameObject.Find ("5nige_on").GetComponent<Collider2D> ()));
+			Tap ();
+			Assert.Equal (0, game.necoCount);
+		});
+	}
+
+	/// <summary>Issue 10: the 100-cat show marks only the cat it brings in last.</summary>
+	[Fact]
+	public void HundredCatShowMarksOneLastCat ()
+	{
+		InGame (game => {
+			for (int i = 0; i < 3; i++) {
+				While ("karikari_on", false);
+				Tap ();
+				While ("karikari_on", true);
+			}
+			game.necoCount = 99;
+			While ("karikari_on", false);
+			Tap ();
+			Host.Run (1);
+			Neco[] cats = GameObject.FindGameObjectsWithTag ("Neco").Select (cat => cat.GetComponent<Neco> ()).ToArray ();
+			Assert.Equal (4, cats.Length);
+			Assert.Single (cats, cat => cat.IsLast100neco);
 		});
 	}
 }

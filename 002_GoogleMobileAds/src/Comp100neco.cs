@@ -28,7 +28,7 @@ public class Comp100neco : MonoBehaviour {
         int maxIndex = length - 1;
         for (int index = maxIndex, i = 0; i < length; index--, i++)
         {
-            if (maxIndex >= index)
+            if (index == 0)
             {
                 necoObjs[index].gameObject.GetComponent<Neco>().IsLast100neco = true;
             }

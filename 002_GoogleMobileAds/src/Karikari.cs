@@ -45,7 +45,7 @@ public class Karikari : MonoBehaviour
 	{
         
         if(collision.gameObject.name == "necojarashi"){
-            gameManager.gameObject.GetComponent<GameManager>().SetNecoronomHitObj(this.gameObject);
+            gameManager.gameObject.GetComponent<GameManager>().SetNecoronomHitObj(null);
         }
 
         // The indicator is hidden on the exit of any collider, so an unrelated collider leaving

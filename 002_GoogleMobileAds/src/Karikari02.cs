@@ -43,7 +43,7 @@ public class Karikari02 : MonoBehaviour
 	{
         
         if(collision.gameObject.name == "necojarashi"){
-            gameManager.gameObject.GetComponent<GameManager>().SetNecoronomHitObj(this.gameObject);
+            gameManager.gameObject.GetComponent<GameManager>().SetNecoronomHitObj(null);
         }
 
         // The 02 indicator is hidden on the exit of any collider, including colliders other than
