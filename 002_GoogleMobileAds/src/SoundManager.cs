@@ -24,7 +24,7 @@ public class SoundVolume
 		DataTable result = userData.GetComponent<UserDataSqlite> ().GetState ();
 		int bgm_val = (int)result [0] ["bgm_val"];
 		BGM = bgm_val / 10.0f;
-		int voice_val = (int)result [0] ["bgm_val"];
+		int voice_val = (int)result [0] ["voice_val"];
 		Voice = voice_val / 10.0f;
 		int se_val = (int)result [0] ["se_val"];
 		SE = se_val / 10.0f;
@@ -247,6 +247,7 @@ public class SoundManager : MonoBehaviour
 		foreach (AudioSource src in VoiceSources) {
 			if (!src.isPlaying) {                
 				src.clip = Voice [index];
+				src.volume = volume.Voice;
 				src.Play ();
 				break;
 			}
