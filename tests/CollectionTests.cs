@@ -94,6 +94,13 @@ public class CollectionTests
 			Assert.Equal ((2, true, false), (pager.hIndex, pager.RareleftButton.activeSelf, pager.RarerightButton.activeSelf));
 			pager.LeftSetTergetPosition ();
 			Assert.Equal ((1, true, true), (pager.hIndex, pager.RareleftButton.activeSelf, pager.RarerightButton.activeSelf));
+
+			// Issue 10: a drag from the last page straight to the first shows the right arrow again.
+			pager.RightSetTergetPosition ();
+			pager.OnBeginDrag (new UnityEngine.EventSystems.PointerEventData ());
+			pager.normalizedPosition = Vector2.zero;
+			pager.OnEndDrag (new UnityEngine.EventSystems.PointerEventData ());
+			Assert.Equal ((0, false, true), (pager.hIndex, pager.RareleftButton.activeSelf, pager.RarerightButton.activeSelf));
 		});
 	}
 }

@@ -94,13 +94,13 @@ public class ScrollSnapSelectorRare : ScrollRect
 		{
 			// Rounds to the nearest page. For example, x = 0.7 with 0.5 per page gives index 1.
 			tmpIndex = Mathf.RoundToInt(normalizedPosition.x / hPerPage);
-			tmpIndex = Mathf.Clamp(tmpIndex ,0 , rareHorizontalPages);
+			tmpIndex = Mathf.Clamp(tmpIndex ,0 , rareHorizontalPages - 1);
 			hIndex = tmpIndex;
 		}
 		if (vertical && verticalPages > 0)
 		{
 			tmpIndex2 = Mathf.RoundToInt(normalizedPosition.y / vPerPage);
-			tmpIndex2 = Mathf.Clamp(tmpIndex2 ,0 , verticalPages);
+			tmpIndex2 = Mathf.Clamp(tmpIndex2 ,0 , verticalPages - 1);
 			vIndex = tmpIndex2;
 		}
 		
@@ -167,7 +167,9 @@ public class ScrollSnapSelectorRare : ScrollRect
 	private void ButtonActiveChack(){
 		if (hIndex == 0){
 			RareleftButton.SetActive (false);
+			RarerightButton.SetActive(true);
 		}else if (hIndex+1 == rareHorizontalPages){
+			RareleftButton.SetActive (true);
 			RarerightButton.SetActive(false);
 		}else{
 			RareleftButton.SetActive (true);
