@@ -53,19 +53,22 @@ public class ResultTests
 	[Fact]
 	public void Job15_SharesPostTextAddressImageAndTheTestShareGivesCatsAndAContinue ()
 	{
-		Play play = Play.Run (Game + Foods (1) + "tap Pause; wait 2; press PauseTwitter; press PauseTest; wait 2; show NewNecoPop; press OkButton; press ResumeButton; wait 5; " + Lose
-			+ "press ContinueLine; press ContinueTest; wait 1; show lifeGauge; " + Lose + "press ResultButton; wait 2; press ResultLine; press ResultTest; wait 2; show NewNecoPop; press OkButton; press StoryClose; "
-			+ "press TitleBackButton; wait 1; press CollectionButton; wait 1; press detail_button_1; wait 1; press DetailFacebook");
+		Play play = Play.Run (Game + Foods (1) + "tap Pause; wait 2; press PauseTest; wait 2; show NewNecoPop; press OkButton; press PauseTwitter; press ResumeButton; wait 5; " + Foods (1) + Lose
+			+ "press ContinueTest; wait 1; show lifeGauge; " + Lose + "press ContinueLine; press ResultButton; wait 2; press ResultLine; press ResultTest; wait 2; show NewNecoPop; press OkButton; press StoryClose; "
+			+ "press TitleBackButton; wait 1; press CollectionButton; wait 1; press detail_button_1; wait 1; press DetailFacebook; wait 1");
 		string post = "SocialConnector.PostMessage ", shot = " # 100ねこ url=https://app.example/overview image=" + play.Folder + "/screenshot.png";
 
+		// Issue 10: each test share reads the score it is given (1, then 2), not the last share's.
+		Assert.Contains ("【現在のねこ数】1ねこ", Shown (play, "press PauseTest"));
+		Assert.Contains ("【現在のねこ数】2ねこ", Shown (play, "press ContinueTest"));
 		Assert.Contains (post + "Twitter text=【現在のねこ数】1ねこ 来てる最中だよ！" + shot, Shown (play, "press PauseTwitter"));
 		Assert.True (File.Exists (Path.Combine (play.Folder, "screenshot.png")));
 		Assert.Contains ("\"Ozeki ゲット！\"", Shown (play, "show NewNecoPop"));
-		Assert.Contains (post + "Line text=【現在のねこ数】1ねこ 来てる最中だよ！" + shot, Shown (play, "press ContinueLine"));
+		Assert.Contains (post + "Line text=【現在のねこ数】2ねこ 来てる最中だよ！" + shot, Shown (play, "press ContinueLine"));
 		Assert.Equal ("lifeGauge  [game_life_03]", Shown (play, "show lifeGauge"));
-		Assert.Contains (post + "Line text=【今回のねこ数】1ねこ 来たよ！！" + shot, Shown (play, "press ResultLine"));
+		Assert.Contains (post + "Line text=【今回のねこ数】2ねこ 来たよ！！" + shot, Shown (play, "press ResultLine"));
 		Assert.Contains ("\"Blues ゲット！\"", Shown (play, "show NewNecoPop", 1));
-		Assert.Contains (post + "Facebook text= url= image=" + play.Folder + "/collection.png", play.Output);
+		Assert.Contains (post + "Facebook text= url= image=" + play.Folder + "/collection.png\n", play.Output);	// issue 10: the image is written before the post
 		Assert.True (File.Exists (Path.Combine (play.Folder, "collection.png")));
 		Assert.Equal (2, play.Value ("neco.db", "SELECT count(*) FROM appear WHERE appearFlg = 1 AND id IN (18, 19)"));
 		play.Clean ();

@@ -53,6 +53,7 @@ public class ContinueScreen : MonoBehaviour {
 
         GameObject snsManager = GameObject.Find("SnsManager");
         snsManager.gameObject.GetComponent<SnsManager>().SetScreenType(SnsManager.ScreenType.Continue); 
+        snsManager.gameObject.GetComponent<SnsManager>().SetShareData(snsShareData);
         snsManager.gameObject.GetComponent<SnsManager>().ShareButtonAction(ShareButtonActionType.TEST, 
             ShareDoneSuccessCallback, ShareDoneFailCallback);
     }

@@ -84,6 +84,7 @@ public class PauseScreen : MonoBehaviour
 		
 		GameObject snsManager = GameObject.Find("SnsManager");
 		snsManager.gameObject.GetComponent <SnsManager>().SetScreenType(SnsManager.ScreenType.Pause);
+		snsManager.gameObject.GetComponent <SnsManager>().SetShareData(shareData);
 		snsManager.gameObject.GetComponent <SnsManager>().ShareButtonAction(ShareButtonActionType.TEST, new SnsManager.ShareDoneSuccessCallback(ShareDoneSuccessCallback), new SnsManager.ShareDoneFailCallback(ShareDoneFailCallback));
 	}
 	

@@ -43,6 +43,7 @@ public class SnsManager : MonoBehaviour
 	private ShareButtonActionType shareType;
 	private ScreenType screenType;
 	private SnsShareData shareData;
+	private bool collectionImageReady;
 
 	void Start ()
 	{
@@ -63,6 +64,13 @@ public class SnsManager : MonoBehaviour
 		successCallBack = pSuccessCallBack;
 		failCallBack = pFailCallBack;
 
+		// A collection post waits until LoadCollectionImage has written the cat's image.
+		if (screenType == ScreenType.Collection && !collectionImageReady) {
+			StartCoroutine (ShareAfterCollectionImage ());
+			return;
+		}
+		collectionImageReady = false;
+
 		switch (shareType) {
 		case ShareButtonActionType.Twitter:
 			ShereTwitterButtonAction ();
@@ -79,6 +87,13 @@ public class SnsManager : MonoBehaviour
 		default:
 			break;
 		}
+	}
+
+	IEnumerator ShareAfterCollectionImage ()
+	{
+		yield return StartCoroutine ("LoadCollectionImage");
+		collectionImageReady = true;
+		ShareButtonAction (shareType, successCallBack, failCallBack);
 	}
 
 	//Tアクション
@@ -193,10 +208,6 @@ public class SnsManager : MonoBehaviour
 	//画像保存先パス　コレクション
 	private string GetCollectionImagePath ()
 	{
-
-		// The coroutine copies the image over later frames, so the returned path may still hold an
-		// earlier file or none when posting starts.
-		StartCoroutine ("LoadCollectionImage");
 
 		return Application.persistentDataPath + "/collection.png";
 	}

@@ -1,5 +1,5 @@
 // Unity engine stand-in: Resources (assets the host registered by path, else text files under
-// Resources/ beside the game's assembly), TextAsset, WWW (reads a local file).
+// Resources/ beside the game's assembly), TextAsset, WWW (reads a local file, done a frame later).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -60,10 +60,12 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Reads a local file ("file://" address or a plain path) at once; yield it to wait (done).</summary>
+	/// <summary>Reads a local file ("file://" address or a plain path); as a download, it is done
+	/// from the next frame on, never within the call that starts it.</summary>
 	public class WWW : CustomYieldInstruction
 	{
 		readonly byte[] m_Bytes;
+		readonly int m_Frame = World.frame;
 
 		public WWW(string url)
 		{
@@ -73,9 +75,9 @@ namespace UnityEngine
 		}
 
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
-		public float progress { get { return 1f; } }
-		public override bool keepWaiting { get { return false; } }
+		public bool isDone { get { return World.frame > m_Frame; } }
+		public float progress { get { return isDone ? 1f : 0f; } }
+		public override bool keepWaiting { get { return !isDone; } }
 		public byte[] bytes { get { return m_Bytes ?? new byte[0]; } }
 	}
 }
