@@ -148,7 +148,7 @@ public class AdManager : MonoBehaviour
 	/// <summary>
 	/// Destroy this instance.
 	/// </summary>
-	void Destroy()
+	void OnDestroy()
 	{
 		if (bannerView != null)
 		{

@@ -35,8 +35,6 @@ public class GameCollectionFont : MonoBehaviour
         {
             GameObject go = null;
 
-            // Children left over from longer text earlier are not cleared, so old glyphs can
-            // remain beyond the end of shorter text.
             if (nextDisplayNumber < this.transform.childCount)
             {
                 go = this.transform.GetChild(nextDisplayNumber).gameObject;
@@ -60,6 +58,12 @@ public class GameCollectionFont : MonoBehaviour
             SpriteChar cchar = go.GetComponent<SpriteChar>();
             cchar.SetPageChar(decodeIndex);
             nextDisplayNumber++;
+        }
+
+        // Glyphs left from a longer text earlier show nothing.
+        for (int i = nextDisplayNumber; i < this.transform.childCount; i++)
+        {
+            this.transform.GetChild(i).GetComponent<SpriteChar>().SetPageChar(-1);
         }
     }
 
@@ -95,6 +99,12 @@ public class GameCollectionFont : MonoBehaviour
             SpriteChar cchar = go.GetComponent<SpriteChar>();
             cchar.SetPageChar(decodeIndex);
             nextDisplayNumber++;
+        }
+
+        // Glyphs left from a longer text earlier show nothing.
+        for (int i = nextDisplayNumber; i < this.transform.childCount; i++)
+        {
+            this.transform.GetChild(i).GetComponent<SpriteChar>().SetPageChar(-1);
         }
 
     }

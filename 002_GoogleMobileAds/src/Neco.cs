@@ -153,10 +153,10 @@ public class Neco : MonoBehaviour
 		Vector2 minPos = Camera.main.ViewportToWorldPoint (new Vector2 (0f, 0f));
 		Vector2 maxPos = Camera.main.ViewportToWorldPoint (new Vector2 (1f, 1f));
 
-		if (gameObject.transform.position.x + moveX > minPos.x || gameObject.transform.position.x + moveX > maxPos.x) {
+		if (gameObject.transform.position.x + moveX < minPos.x || gameObject.transform.position.x + moveX > maxPos.x) {
 			moveX = moveX * (-1);
 		}
-		if (gameObject.transform.position.y + moveY > minPos.y || gameObject.transform.position.y + moveY > maxPos.y) {
+		if (gameObject.transform.position.y + moveY < minPos.y || gameObject.transform.position.y + moveY > maxPos.y) {
 			moveY = moveY * (-1);
 		}
 

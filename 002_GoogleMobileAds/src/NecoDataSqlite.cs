@@ -24,9 +24,9 @@ public class NecoDataSqlite : MonoBehaviour {
 		
 		if(AppearTable.Rows.Count == 0 ){
 			TextAsset df = Resources.Load ("Text/appear", typeof(TextAsset)) as TextAsset;
-			// Each line is one row of id, appearFlg, newVal as integers. A blank line, such as one
-			// after a final newline, fails int.Parse and stops seeding.
-			string[] csvDataLine = df.text.Split ("\n" [0]);
+			// Each line is one row of id, appearFlg, newVal as integers. Blank lines, such as one
+			// after a final newline, are skipped.
+			string[] csvDataLine = df.text.Split (new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 			foreach (string lineString in csvDataLine) {
 				string[] csvData = lineString.Split (',');
 				insertNecoApper (int.Parse (csvData [0]), int.Parse (csvData [1]), int.Parse (csvData [2]));
@@ -38,7 +38,7 @@ public class NecoDataSqlite : MonoBehaviour {
 
 		if(DetailTable.Rows.Count == 0 ){
 			TextAsset df = Resources.Load ("Text/detail", typeof(TextAsset)) as TextAsset;
-			string[] csvDataLine = df.text.Split ("\n" [0]);
+			string[] csvDataLine = df.text.Split (new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 			foreach (string lineString in csvDataLine) {
 				string[] csvData = lineString.Split (',');
 				// Detail lines carry eight fields in insertNecoDetail's parameter order. Text

@@ -48,6 +48,11 @@ public class PageFont : MonoBehaviour
             car.SetPageChar(num);
             index++;
         }
+        // Slots left from a longer text earlier show nothing.
+        for (int i = index; i < transform.childCount; i++)
+        {
+            transform.GetChild(i).GetComponent<SpriteChar>().SetPageChar(-1);
+        }
     }
     public void SetHowToPlayText(string text)
     {
@@ -75,6 +80,11 @@ public class PageFont : MonoBehaviour
             SpriteChar car = obj.GetComponent<SpriteChar>();
             car.SetPageChar(num);
             index++;
+        }
+        // Slots left from a longer text earlier show nothing.
+        for (int i = index; i < transform.childCount; i++)
+        {
+            transform.GetChild(i).GetComponent<SpriteChar>().SetPageChar(-1);
         }
     }
 }

@@ -35,7 +35,7 @@ public class SceneManager : MonoBehaviour
 
 	}
 	
-	void update ()
+	void Update ()
 	{
 		//Fade Backボタンとは別で、戻るボタンが来たら戻る
 		if (count > 0)

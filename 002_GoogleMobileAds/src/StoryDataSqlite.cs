@@ -19,9 +19,9 @@ private SqliteDatabase sqlDB;
 		// device that already holds rows.
 		if (dt.Rows.Count == 0) {
 			TextAsset csv = Resources.Load ("Text/story", typeof(TextAsset)) as TextAsset;
-			// Each line must read "id,text". A comma inside the text cuts it off at values[1], and
-			// a blank trailing line makes int.Parse throw.
-			string[] lines = csv.text.Split ("\n" [0]);
+			// Each line must read "id,text". A comma inside the text cuts it off at values[1]; blank
+			// lines, such as one after a final newline, are skipped.
+			string[] lines = csv.text.Split (new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 			foreach (string line in lines) {
 				string[] values =  line.Split (','); 
 				insertStory(int.Parse(values[0]), values[1]);

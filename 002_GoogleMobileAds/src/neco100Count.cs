@@ -45,5 +45,9 @@ public class neco100Count : MonoBehaviour
 			
 			idx++;
 		}
+		// Digits left from a longer text earlier show nothing.
+		for (int i = idx; i < transform.childCount; i++) {
+			transform.GetChild (i).GetComponent<SpriteChar> ().SetRedChar (-1);
+		}
 	}
 }
