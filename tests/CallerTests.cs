@@ -49,19 +49,6 @@ public class CallerTests : IDisposable
 		Host.Run (1f);
 	}
 
-	/// <summary>Waits until the teaser is over the food, then taps the screen (as the player's "until karikari_on; tap").</summary>
-	static void TapInTime (Action frame)
-	{
-		BoxCollider2D food = GameObject.Find ("karikari_on").GetComponent<BoxCollider2D> ();
-		for (int i = 0; i < 300 && !Host.IsTouched (food); i++) {
-			frame ();
-		}
-		Host.Touch (new Vector3 (Screen.width / 2f, Screen.height / 2f, 0f));
-		frame ();
-		frame ();
-		frame ();
-	}
-
 	[Fact]
 	public void Job24_TunesAndEffectsPlayAtTheStoredVolumesAndTheFeverTuneFades ()
 	{
@@ -91,7 +78,7 @@ public class CallerTests : IDisposable
 			}
 		};
 		for (int i = 0; i < 22; i++) {
-			TapInTime (step);
+			Play.TapInTime (step);
 		}
 		for (int i = 0; i < 360; i++) {
 			step ();

@@ -254,11 +254,6 @@ public class GameTests
 		});
 	}
 
-	static System.Reflection.FieldInfo Field (string name)
-	{
-		return typeof (GameManager).GetField (name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-	}
-
 	/// <summary>Runs frames while the teaser's contact with the zone is (or is not) as asked.</summary>
 	static void While (string zone, bool touched)
 	{
@@ -268,23 +263,16 @@ public class GameTests
 		}
 	}
 
-	static void Tap ()
-	{
-		Host.Touch (new Vector3 (360, 640, 0));
-		Host.Frame ();
-	}
-
 	/// <summary>Combo 150 gives cat 20 and combo 250 cat 31, on the food that reaches them.</summary>
 	[Fact]
 	public void ComboLinesGiveTheirCats ()
 	{
 		InGame (game => {
 			NecoDataSqlite necoData = GameObject.Find ("NecoDataDb").GetComponent<NecoDataSqlite> ();
-			System.Reflection.FieldInfo combo = Field ("comboCount");
+			System.Reflection.FieldInfo combo = typeof (GameManager).GetField ("comboCount", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
 			foreach (int line in new[] { 150, 250 }) {
 				combo.SetValue (game, line - 1);
-				While ("karikari_on", false);
-				Tap ();
+				TapInTime (Host.Frame);
 				Assert.Equal (line, (int)combo.GetValue (game));
 				Host.Run (5);
 			}
@@ -303,7 +291,8 @@ public class GameTests
 			While ("karikari_on", true);
 			Assert.False (Host.IsTouched (GameObject.Find ("lifeminus_on").GetComponent<Collider2D> ()));
 			Assert.False (Host.IsTouched (GameObject.Find ("5nige_on").GetComponent<Collider2D> ()));
-			Tap ();
+			Host.Touch (new Vector3 (360, 640, 0));
+			Host.Frame ();
 			Assert.Equal (0, game.necoCount);
 		});
 	}
@@ -314,13 +303,11 @@ public class GameTests
 	{
 		InGame (game => {
 			for (int i = 0; i < 3; i++) {
-				While ("karikari_on", false);
-				Tap ();
+				TapInTime (Host.Frame);
 				While ("karikari_on", true);
 			}
 			game.necoCount = 99;
-			While ("karikari_on", false);
-			Tap ();
+			TapInTime (Host.Frame);
 			Host.Run (1);
 			Neco[] cats = GameObject.FindGameObjectsWithTag ("Neco").Select (cat => cat.GetComponent<Neco> ()).ToArray ();
 			Assert.Equal (4, cats.Length);

@@ -92,6 +92,19 @@ public class Play
 		return string.Concat (Regex.Matches (shown, Regex.Escape ("[" + sheet + "_") + "(\\d+)\\]").Select (m => m.Groups [1].Value == "10" ? "/" : m.Groups [1].Value));
 	}
 
+	/// <summary>Waits until the teaser is over the food, then taps the screen (as the player's "until karikari_on; tap").</summary>
+	public static void TapInTime (Action frame)
+	{
+		BoxCollider2D food = GameObject.Find ("karikari_on").GetComponent<BoxCollider2D> ();
+		for (int i = 0; i < 300 && !Host.IsTouched (food); i++) {
+			frame ();
+		}
+		Host.Touch (new Vector3 (Screen.width / 2f, Screen.height / 2f, 0f));
+		frame ();
+		frame ();
+		frame ();
+	}
+
 	/// <summary>In-process: the game's own classes in this process, the scene loaded on a fresh data
 	/// folder, then the cases; the engine reset after.</summary>
 	public static void InProcess (int scene, Action cases)
