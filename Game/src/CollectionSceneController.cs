@@ -56,7 +56,7 @@ public class CollectionSceneController : MonoBehaviour {
 
         // If no SceneManager exists, the tap does nothing and no sound plays.
         if (GameObject.Find("SceneManager")) { 
-            SoundManager.Instance.PlaySE(16);
+            SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
             GameObject.Find("SceneManager").GetComponent<SceneManager>().GoToTitleScene();
         }
 
@@ -65,7 +65,7 @@ public class CollectionSceneController : MonoBehaviour {
     private void goToCollection() {
 
         if (GameObject.Find("ScreenManager")) {
-            SoundManager.Instance.PlaySE(16);
+            SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
             GameObject.Find("ScreenManager").GetComponent<ScreenManager>().OpenPanel(
                 collectionScreen.GetComponent<Animator>() );
         }
@@ -75,7 +75,7 @@ public class CollectionSceneController : MonoBehaviour {
     private void goToRareCollection() {
 
         if (GameObject.Find("ScreenManager")) {
-            SoundManager.Instance.PlaySE(16);
+            SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
             GameObject.Find("ScreenManager").GetComponent<ScreenManager>().OpenPanel(
                 rareCollectionScreen.GetComponent<Animator>());
         }

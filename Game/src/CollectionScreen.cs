@@ -200,7 +200,7 @@ public class CollectionScreen : MonoBehaviour
 		// The detail screen needs the cat id, not the slot number.
 		detailScreen.gameObject.GetComponent <DetailScreen>().necoId = cd;
 
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 		iTween.FadeTo (detailScreen, iTween.Hash ("alpha", 1, "time", 0f));
 
 	}
@@ -211,7 +211,7 @@ public class CollectionScreen : MonoBehaviour
 	/// </summary>
 	public void HideDetail ()
 	{
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 
 		//詳細画面の下に隠れているSrollViewを最初に戻す
 		GameObject scrollView = GameObject.Find("detailAll");

@@ -33,7 +33,7 @@ public class Comp100neco : MonoBehaviour {
                 necoObjs[index].gameObject.GetComponent<Neco>().IsLast100neco = true;
             }
 
-            necoObjs[index].gameObject.GetComponent<Neco>().ChangeAnimation(3);
+            necoObjs[index].gameObject.GetComponent<Neco>().ChangeAnimation((int)NecoAnimationState.Comp100Neco);
 
             // Only the first 21 cats wait 0.05 s each, about 1.05 s in total. All later cats start
             // in the same frame, so large counts don't drag out the intro.

@@ -19,25 +19,25 @@ public class ContinueScreen : MonoBehaviour {
 	}
 
     public void GoToResult() {
-        SoundManager.Instance.PlaySE(16);
+        SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
         screenManager.gameObject.GetComponent<ScreenManager>().OpenPanel(ResultScreen.GetComponent<Animator>() );
     }
 
 
     public void ShereTwitterButtonAction() {
-        SoundManager.Instance.PlaySE(16);
+        SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
         Debug.Log("Twitter");
         ShereButtonAction(ShareButtonActionType.Twitter);
     }
 
     public void ShereFaceBookButtonAction() {
-        SoundManager.Instance.PlaySE(16);
+        SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
         Debug.Log("Facebook");
         ShereButtonAction(ShareButtonActionType.Facebook);
     }
 
     public void ShereLineButtonAction() {
-        SoundManager.Instance.PlaySE(16);
+        SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
         Debug.Log("LINE");
         ShereButtonAction(ShareButtonActionType.Line);
     }

@@ -500,7 +500,7 @@ public class GameManager : MonoBehaviour
             else if (comboCount >= 150 && NecoManagerScript.CheckNecoNumber(NecoNumber.SASAMIANDGINJI))
             {
                 // NEW NECO GET!
-                newNecoVal = feverTimePerCombo;
+                newNecoVal = 20;
 
                 // 開放済みテーブルに登録
                 NecoAppearDataDbSqlite.updateNecoAppear(newNecoVal);
@@ -662,7 +662,7 @@ public class GameManager : MonoBehaviour
         UserDataDbSqlite.updatePlayCount();
 
         // ゲームシーン再読み込み
-        Application.LoadLevel(1);
+        Application.LoadLevel((int)SceneEnum.SceneGame);
     }
 
     /*
@@ -739,7 +739,7 @@ public class GameManager : MonoBehaviour
                 // NEW NECO GET!フラグは下げておく
                 NecoManagerScript.SetNecoAppearCondition(NecoAppearCondition.Empty);
             }
-            SoundManager.Instance.PlaySE(16);
+            SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
         }
 
     }
@@ -931,7 +931,7 @@ public class GameManager : MonoBehaviour
 
             if (necoCount >= furikaeriNum)
             {
-                necoObj.gameObject.GetComponent<Neco>().ChangeAnimation(2);
+                necoObj.gameObject.GetComponent<Neco>().ChangeAnimation((int)NecoAnimationState.Furikaeri);
             }
         }
 
@@ -1186,7 +1186,7 @@ public class GameManager : MonoBehaviour
      */
     public void HideNecoronomFever(bool pause)
     {
-        SoundManager.Instance.PlayBGM(0);
+        SoundManager.Instance.PlayBGM(SoundDefine.BGM_LABEL.BGM_TITLE);
 
         // With less than one second of fever left, a pause is treated as a full end. The fever
         // gauge is hidden instead of being frozen and later resumed.
@@ -1215,7 +1215,7 @@ public class GameManager : MonoBehaviour
     {
         gameFaze = GameFaze.GameFazeFever;
 
-        ChangeBackground(1);
+        ChangeBackground((int)Background.BackgroundFever);
 
         if (resume)
         {
@@ -1269,7 +1269,7 @@ public class GameManager : MonoBehaviour
 
         HideFeverHuman();
 
-        ChangeBackground(0);
+        ChangeBackground((int)Background.BackgroundNormal);
     }
 
     public void FeverResume()
@@ -1629,11 +1629,11 @@ public class GameManager : MonoBehaviour
     {
         switch (bgNum)
         {
-            case 0:
+            case (int)Background.BackgroundNormal:
                 // 通常背景に変更
                 Destroy(fevertimeBackground);
                 break;
-            case 1:
+            case (int)Background.BackgroundFever:
                 // フィーバー背景に変更
                 if (fevertimeBackground)
                 {
@@ -1659,7 +1659,7 @@ public class GameManager : MonoBehaviour
      */
     public void HowToPlayClose()
     {
-        SoundManager.Instance.PlaySE(16);
+        SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
         UserDataDbSqlite.updatePlayCount();
         paused = false;
         howToPlay.SetActive(false);
@@ -1703,7 +1703,7 @@ public class GameManager : MonoBehaviour
      */
     public void ShowCollection()
     {
-        SoundManager.Instance.PlaySE(16);
+        SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
         CollectionScene.SetActive(true);
     }
 
@@ -1713,7 +1713,7 @@ public class GameManager : MonoBehaviour
      */
     public void HideCollection()
     {
-        SoundManager.Instance.PlaySE(16);
+        SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
         CollectionScene.SetActive(false);
         RareCollectionScene.SetActive(false);
     }

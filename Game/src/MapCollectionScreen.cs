@@ -101,7 +101,7 @@ public class MapCollectionScreen : MonoBehaviour
 	public void StoryShow (int lv){
 		
 		
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 		
 		GameObject backBtn = GameObject.Find("BackButton");
 		// Back stays disabled while a story is open and is re-enabled in StoryHide.
@@ -114,7 +114,7 @@ public class MapCollectionScreen : MonoBehaviour
 	
 	public void StoryHide ()
 	{
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 		GameObject backBtn = GameObject.Find("BackButton");
 		backBtn.GetComponent<Button>().enabled = true;
 		

@@ -156,7 +156,7 @@ public class MapScreen : MonoBehaviour
 	
 	public void StoryShow (int lv){
 		
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 
 		GameObject retryBtn = GameObject.Find("RetryButton");
 		GameObject titleBackBtn = GameObject.Find("TitleBackButton");
@@ -179,7 +179,7 @@ public class MapScreen : MonoBehaviour
 	
 	public void StoryHide ()
 	{
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 		GameObject retryBtn = GameObject.Find("RetryButton");
 		GameObject titleBackBtn = GameObject.Find("TitleBackButton");
 		retryBtn.GetComponent<Button>().enabled = true;
@@ -212,7 +212,7 @@ public class MapScreen : MonoBehaviour
 
 	#region ネココンプ
 	public void ShowCompPop(){
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 
 		GameObject canvasObj = NewNecoPop.transform.FindChild("Canvas").gameObject;
 		GameObject popImageObj = canvasObj.transform.FindChild("PopImage").gameObject;
@@ -232,7 +232,7 @@ public class MapScreen : MonoBehaviour
 	}
 	
 	public void HideCompPop(){
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 		NewNecoPop.SetActive (false);
 		iTween.FadeTo(NewNecoPop, iTween.Hash("alpha", 0, "time", 0.5f));
 		

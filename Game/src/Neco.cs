@@ -254,30 +254,30 @@ public class Neco : MonoBehaviour
 	}
 
 	/// <summary>
-	/// 1 and 3 move the cat to the NewNecoTouch layer. 0 and unknown values clear every flag and
-	/// restore CharacterCollide.
+	/// NewNeco and Comp100Neco move the cat to the NewNecoTouch layer. Normal and unknown values
+	/// clear every flag and restore CharacterCollide.
 	/// </summary>
 	public void ChangeAnimation (int state)
 	{
 		switch (state) {
-		case 0:
+		case (int)NecoAnimationState.Normal:
 			GetComponent<Animator> ().SetBool ("isNew", false);
 			GetComponent<Animator> ().SetBool ("isFuri", false);
 			GetComponent<Animator> ().SetBool ("is100neco", false);
 			gameObject.layer = (int)cs.Layers.CharacterCollide;
 			break;
 
-		case 1:
+		case (int)NecoAnimationState.NewNeco:
 			GetComponent<Animator> ().SetBool ("isNew", true);
 			gameObject.layer = (int)cs.Layers.NewNecoTouch;
 			break;
 
-		case 2:
+		case (int)NecoAnimationState.Furikaeri:
 			GetComponent<Animator> ().SetBool ("isFuri", true);
 			gameObject.layer = (int)cs.Layers.CharacterCollide;
 			break;
 
-		case 3:
+		case (int)NecoAnimationState.Comp100Neco:
 			GetComponent<Animator> ().SetBool ("is100neco", true);
 			gameObject.layer = (int)cs.Layers.NewNecoTouch;
 			break;

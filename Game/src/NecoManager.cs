@@ -71,63 +71,63 @@ public class NecoManager : MonoBehaviour
         if (type == CheckNewNecoType.ScoreCount)
         {
 
-            // Milestones repeat every 500 from 270 upward (365, 765, 1265 and so on), each
-            // accepting the value and that value plus 5.
+            // The score lines are 165, 365, then every 500 from 765 (1265, 1765 and so on), each
+            // accepting the line and the line plus 5.
             switch (scoreCount)
             {
-                case 165:
+                case (int)NecoAppearScoreConditionLine.SHOTENGAI01:
                 case 170:
                     ret = CheckNecoNumber(NecoNumber.WAN);
                     break;
-                case 365:
+                case (int)NecoAppearScoreConditionLine.GYOKOU01:
                 case 370:
                     ret = CheckNecoNumber(NecoNumber.MARU);
                     break;
-                case 765:
+                case (int)NecoAppearScoreConditionLine.SAKANAYA01:
                 case 770:
                     ret = CheckNecoNumber(NecoNumber.SATO);
                     break;
-                case 1265:
+                case (int)NecoAppearScoreConditionLine.TIREYAMA01:
                 case 1270:
                     ret = CheckNecoNumber(NecoNumber.GASSO);
                     break;
-                case 1765:
+                case (int)NecoAppearScoreConditionLine.TIREYAMA02:
                 case 1770:
                     ret = CheckNecoNumber(NecoNumber.DAISUKE);
                     break;
-                case 2265:
+                case (int)NecoAppearScoreConditionLine.NOMIYAGAI01:
                 case 2270:
                     ret = CheckNecoNumber(NecoNumber.MACHIKO);
                     break;
-                case 2765:
+                case (int)NecoAppearScoreConditionLine.NOMIYAGAI02:
                 case 2770:
                     ret = CheckNecoNumber(NecoNumber.KOUICHI);
                     break;
-                case 3265:
+                case (int)NecoAppearScoreConditionLine.PARK01:
                 case 3270:
                     ret = CheckNecoNumber(NecoNumber.OFURO);
                     break;
-                case 3765:
+                case (int)NecoAppearScoreConditionLine.PARK02:
                 case 3770:
                     ret = CheckNecoNumber(NecoNumber.ICHINOSE);
                     break;
-                case 4265:
+                case (int)NecoAppearScoreConditionLine.OSAREGAI01:
                 case 4270:
                     ret = CheckNecoNumber(NecoNumber.TIRAMISU);
                     break;
-                case 4765:
+                case (int)NecoAppearScoreConditionLine.OSAREGAI02:
                 case 4770:
                     ret = CheckNecoNumber(NecoNumber.MINEKO);
                     break;
-                case 5265:
+                case (int)NecoAppearScoreConditionLine.BACHANCHI01:
                 case 5270:
                     ret = CheckNecoNumber(NecoNumber.YURIKO);
                     break;
-                case 5765:
+                case (int)NecoAppearScoreConditionLine.BACHANCHI02:
                 case 5770:
                     ret = CheckNecoNumber(NecoNumber.ISHIKAWA);
                     break;
-                case 6265:
+                case (int)NecoAppearScoreConditionLine.JINJA01:
                 case 6270:
                     ret = CheckNecoNumber(NecoNumber.MATAZO);
                     break;

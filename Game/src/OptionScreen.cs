@@ -44,14 +44,14 @@ public class OptionScreen : MonoBehaviour
 	
 	public void ShowHowToPlay ()
 	{
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 		howtoplayScreen.SetActive (true);
 		iTween.FadeTo (howtoplayScreen, iTween.Hash ("alpha", 1, "time", 0f));
 	}
 	
 	public void HideHowToPlay ()
 	{
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 		howtoplayScreen.SetActive (false);
 		iTween.FadeTo (howtoplayScreen, iTween.Hash ("alpha", 0, "time", 0.5f));
 	}

@@ -53,19 +53,19 @@ public class PauseScreen : MonoBehaviour
 	}
 
 	public void ShereTwitterButtonAction(){
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 		Debug.Log ("Twitter");
 		ShereButtonAction (ShareButtonActionType.Twitter);
 	}
 
 	public void ShereFaceBookButtonAction(){
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 		Debug.Log ("Facebook");
 		ShereButtonAction (ShareButtonActionType.Facebook);
 	}
 
 	public void ShereLineButtonAction(){
-		SoundManager.Instance.PlaySE(16);
+		SoundManager.Instance.PlaySE(SoundDefine.SE_LABEL.SE_TAP);
 		Debug.Log ("LINE");
 		ShereButtonAction (ShareButtonActionType.Line);
 	}
@@ -147,7 +147,7 @@ public class PauseScreen : MonoBehaviour
 			// Only "yes" leaves; the scene at build index 0 is loaded.
 			if(result){
 				
-				Application.LoadLevel(0);
+				Application.LoadLevel((int)SceneEnum.SceneTitle);
 			}
 			#endregion
 		});

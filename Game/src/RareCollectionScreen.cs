@@ -207,7 +207,7 @@ public class RareCollectionScreen : MonoBehaviour {
 
 	public void HideDetail(){
 
-		SoundManager.Instance.PlaySE (16);
+		SoundManager.Instance.PlaySE (SoundDefine.SE_LABEL.SE_TAP);
 		
 		GameObject detailAll = GameObject.Find ("detailAll");
 		// The detail pages are scrolled back to page 1 so the next cat opens on its first page.

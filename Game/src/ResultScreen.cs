@@ -220,7 +220,7 @@ public class ResultScreen : MonoBehaviour {
 		if (myArrayList.Count > 0) {
 			myArrayList.RemoveAt (0);
 		}
-		SoundManager.Instance.PlaySE (16);
+		SoundManager.Instance.PlaySE (SoundDefine.SE_LABEL.SE_TAP);
 		NewNecoPop.SetActive (false);
 		iTween.FadeTo(NewNecoPop, iTween.Hash("alpha", 0, "time", 0.0f));
 		if(myArrayList.Count > 0){
@@ -229,17 +229,17 @@ public class ResultScreen : MonoBehaviour {
 	}
 	
 	public void ShereTwitterButtonAction(){
-		SoundManager.Instance.PlaySE (16);
+		SoundManager.Instance.PlaySE (SoundDefine.SE_LABEL.SE_TAP);
 		Debug.Log("Twitter");
 		ShereButtonAction(ShareButtonActionType.Twitter);
 	}
 	public void ShereFaceBookButtonAction(){
-		SoundManager.Instance.PlaySE (16);
+		SoundManager.Instance.PlaySE (SoundDefine.SE_LABEL.SE_TAP);
 		Debug.Log("Facebook");
 		ShereButtonAction(ShareButtonActionType.Facebook);
 	}
 	public void ShereLineButtonAction(){
-		SoundManager.Instance.PlaySE (16);
+		SoundManager.Instance.PlaySE (SoundDefine.SE_LABEL.SE_TAP);
 		Debug.Log("LINE");
 		ShereButtonAction(ShareButtonActionType.Line);
 	}
