@@ -15,8 +15,8 @@ public class AppStart : MonoBehaviour {
         GameObject userDataDb = GameObject.Find("UserDataDb");
         userDataDb.GetComponent<UserDataSqlite>().Initialize();
 
-        GameObject AdManager = GameObject.Find("AdManager");
-        AdManager.GetComponent<global::AdManager>().Initialize();
+        GameObject adManager = GameObject.Find("AdManager");
+        adManager.GetComponent<AdManager>().Initialize();
 	}
 	
 	/// <summary>

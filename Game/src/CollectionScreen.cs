@@ -28,7 +28,7 @@ public class CollectionScreen : MonoBehaviour
 		// n counts from 1 while Rows is zero-based, so row n-1 fills slot n and Rows[n-2] is the
 		// previous cat.
 		foreach (DataRow result in NecoDetailNormal.Rows) {
-			int i = (int) result ["id"];
+			int necoId = (int) result ["id"];
 			GameObject necoNameObj = GameObject.Find ("text_neco_name_" + n);
 			necoNameObj.GetComponent<Text> ().text = (string) result ["name"];
 
@@ -70,7 +70,7 @@ public class CollectionScreen : MonoBehaviour
 
 				GameObject necoNuku = GameObject.Find ("neko_ketuneko_" + n);
 				// Sprite names use a three-digit id, e.g. id 7 gives common_neco_butt_007_01.
-				necoNuku.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Sprite/neco/common_neco_butt_" + i.ToString("D3") + "_01");
+				necoNuku.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("Sprite/neco/common_neco_butt_" + necoId.ToString("D3") + "_01");
 			
 				GameObject getRiuleObj = GameObject.Find ("text_get_rule_" + n);
 				getRiuleObj.SetActive(false);

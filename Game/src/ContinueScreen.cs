@@ -44,8 +44,8 @@ public class ContinueScreen : MonoBehaviour {
     
     public void ShereTestButtonAction() {
         Debug.Log("SNS TEST");
-        GameObject gameObject = this.gameObject.transform.FindChild("now_score").gameObject;
-        int now_score = gameObject.gameObject.GetComponent<ContinueScore>().score;
+        GameObject nowScoreObj = this.gameObject.transform.FindChild("now_score").gameObject;
+        int now_score = nowScoreObj.gameObject.GetComponent<ContinueScore>().score;
 
         SnsShareData snsShareData;
         snsShareData = new SnsShareData();
@@ -65,8 +65,8 @@ public class ContinueScreen : MonoBehaviour {
 
         // The score comes from the now_score child's ContinueScore, which initScore filled from
         // the database. It will be 0 if initScore has not run.
-        GameObject gameObject = this.gameObject.transform.FindChild("now_score").gameObject;
-        int now_score = gameObject.gameObject.GetComponent<ContinueScore>().score;
+        GameObject nowScoreObj = this.gameObject.transform.FindChild("now_score").gameObject;
+        int now_score = nowScoreObj.gameObject.GetComponent<ContinueScore>().score;
 
         SnsShareData snsShareData; 
         snsShareData = new SnsShareData();

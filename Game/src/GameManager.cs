@@ -249,12 +249,10 @@ public class GameManager : MonoBehaviour
         // 開放済み猫ナンバーデータ取得
         DataTable db = NecoAppearDataDbSqlite.getNecoAppearOk();
 
-        int i = 0;
         foreach (DataRow row in db.Rows)
         {
             int necoNumber = (int)row["id"];
             NecoAppearOkList.Add(necoNumber);
-            i++;
         }
 
         ScoreImageText.SetText(string.Format("{0:0000000}", score));
@@ -406,12 +404,12 @@ public class GameManager : MonoBehaviour
                         // ライフが減る
                         necoronome.gameObject.GetComponent<Necoronome>().ShakeNecoronome();
                         lifeminus.gameObject.GetComponent<LifeMinus>().ShowLifeMinus();
-                        // This decrements lifeValue and copies the new value in one step. Starting
-                        // from 3, three hits reach 0, and below 1 the continue screen opens.
-                        int tempLifeValue = lifeValue -= 1;
-                        lifeGauge.gameObject.GetComponent<Life>().ChangeLife(tempLifeValue);
+                        // Starting from 3, three hits reach 0, and below 1 the continue screen
+                        // opens.
+                        lifeValue -= 1;
+                        lifeGauge.gameObject.GetComponent<Life>().ChangeLife(lifeValue);
 
-                        if (tempLifeValue < 1)
+                        if (lifeValue < 1)
                         {
                             GameContinue();
                         }
@@ -727,8 +725,6 @@ public class GameManager : MonoBehaviour
             paused = false;
 
             screenManager.gameObject.GetComponent<ScreenManager>().CloseCurrent();
-
-            GameObject newNekoObj = null;
 
             if (NecoManagerScript.CheckNewNeco(CheckNewNecoType.Other))
             {

@@ -25,10 +25,10 @@ public class Neco : MonoBehaviour
 		gameManager = GameObject.Find ("GameManager");
 
 		int count = gameManager.GetComponent<GameManager> ().getNecoCount ();
-		int flag = Random.Range (0, 10);
+		int chance = Random.Range (0, 10);
 		// Random.Range(0, 10) gives 0 to 9, so the child stays visible about 1 time in 10, and
 		// only while fewer than 49 cats are counted.
-		if (flag < 1 && count < 49) {//パーセント程度で生成
+		if (chance < 1 && count < 49) {//パーセント程度で生成
 
 
 			Color renderColor = ketsu_gb.GetComponent<Renderer> ().material.color;

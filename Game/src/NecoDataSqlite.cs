@@ -153,13 +153,13 @@ public class NecoDataSqlite : MonoBehaviour {
 			nVal = ((int)row ["newVal"]);			
 		}
 		
-		bool tmp = false;
+		bool isFirstFind = false;
 		
 		// newVal goes from 0 to 1 only on the first find; later finds add 0. So newVal 0 returns
 		// true, while 1 or 2 stays unchanged and returns false.
 		if (nVal == 0) {
 			nVal = 1;
-			tmp = true;
+			isFirstFind = true;
 		} else {
 			nVal = 0;
 		}
@@ -167,7 +167,7 @@ public class NecoDataSqlite : MonoBehaviour {
 		// アップデート実行
 		sqlDB.ExecuteQuery(sql2);
 
-		return tmp;
+		return isFirstFind;
 	}
 
 

@@ -22,8 +22,8 @@ public class PageFont : MonoBehaviour
     public void SetCollectionText(string text)
     {
         int index = 0;
-        // magi is computed but not used in the positioning here.
-        float magi = text.Length * 1.5f;
+        // offset is computed but not used in the positioning here.
+        float offset = text.Length * 1.5f;
         foreach (char c in text)
         {
             GameObject obj = null;
@@ -43,9 +43,9 @@ public class PageFont : MonoBehaviour
                 obj.transform.localScale = new Vector3(1f, 1f, 1f);
             }
             // Characters outside "0123456789/" give -1 and are passed on to SetPageChar as-is.
-            int num = _decode.IndexOf(c);
-            SpriteChar car = obj.GetComponent<SpriteChar>();
-            car.SetPageChar(num);
+            int decodeIndex = _decode.IndexOf(c);
+            SpriteChar spriteChar = obj.GetComponent<SpriteChar>();
+            spriteChar.SetPageChar(decodeIndex);
             index++;
         }
         // Slots left from a longer text earlier show nothing.
@@ -57,7 +57,7 @@ public class PageFont : MonoBehaviour
     public void SetHowToPlayText(string text)
     {
         int index = 0;
-        float magi = text.Length * 1.5f;
+        float offset = text.Length * 1.5f;
         foreach (char c in text)
         {
             GameObject obj = null;
@@ -76,9 +76,9 @@ public class PageFont : MonoBehaviour
                 obj.transform.localPosition = newPos;
                 obj.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            int num = _decode.IndexOf(c);
-            SpriteChar car = obj.GetComponent<SpriteChar>();
-            car.SetPageChar(num);
+            int decodeIndex = _decode.IndexOf(c);
+            SpriteChar spriteChar = obj.GetComponent<SpriteChar>();
+            spriteChar.SetPageChar(decodeIndex);
             index++;
         }
         // Slots left from a longer text earlier show nothing.

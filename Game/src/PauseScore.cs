@@ -26,7 +26,7 @@ public class PauseScore : MonoBehaviour
         // Fills slots from the last child backwards, so the first digit goes into the
         // highest-index child.
         int index = transform.childCount - 1;
-        float magi = text.Length * 0.265f;
+        float offset = text.Length * 0.265f;
 
         foreach (char c in text)
         {
@@ -40,17 +40,17 @@ public class PauseScore : MonoBehaviour
             else
             {
                 GameObject prefab = Resources.Load("Prefab/SpriteChar") as GameObject;
-                // The -1 * index term is positive for negative indexes, then shifted left by magi,
+                // The -1 * index term is positive for negative indexes, then shifted left by offset,
                 // which is 0.265 per digit.
-                Vector3 newPos = new Vector3(-1 * index * this.transform.localScale.x * FONT_SIZE * 2.65f - magi, 0, 0);
+                Vector3 newPos = new Vector3(-1 * index * this.transform.localScale.x * FONT_SIZE * 2.65f - offset, 0, 0);
                 obj = Instantiate(prefab) as GameObject;
                 obj.transform.parent = this.transform;
                 obj.transform.localPosition = newPos;
                 obj.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-            int num = _decode.IndexOf(c);
-            SpriteChar car = obj.GetComponent<SpriteChar>();
-            car.SetRedChar(num);
+            int decodeIndex = _decode.IndexOf(c);
+            SpriteChar spriteChar = obj.GetComponent<SpriteChar>();
+            spriteChar.SetRedChar(decodeIndex);
             // Leftover children from a longer earlier score are not cleared and keep their old
             // digits.
             index--;

@@ -83,8 +83,8 @@ public class RareCollectionScreen : MonoBehaviour {
 	/// clears the "new" flag in the database before the screen opens.
 	/// </summary>
 	public void ShowDetail(int id){
-		int num = (int) NecoDetailRare.Rows [id-1]["id"];
-		necoData.GetComponent<NecoDataSqlite> ().UpdateNecoDetailNewval (num);
+		int necoId = (int) NecoDetailRare.Rows [id-1]["id"];
+		necoData.GetComponent<NecoDataSqlite> ().UpdateNecoDetailNewval (necoId);
 		
 		GameObject rareNewImage = GameObject.Find("rare_new_image_" + id);
 		if (rareNewImage != null) {
@@ -95,7 +95,7 @@ public class RareCollectionScreen : MonoBehaviour {
 		int bgId = 1;
 		// Maps each cat id to one of ten profile backgrounds. Ids not listed fall back to
 		// background 1.
-		switch (num) {
+		switch (necoId) {
 		case 1:
 		case 22:
 			bgId = 1; break;
@@ -167,40 +167,39 @@ public class RareCollectionScreen : MonoBehaviour {
 		rare.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite>("Sprite/rare_level/collection_common_rare_level0" + NecoDetailRare.Rows [id-1]["rare"]);
 		
 		GameObject memo = GameObject.Find ("rare_text_memo");
-		string str1 = (string) NecoDetailRare.Rows [id-1]["memo"];
+		string rawMemo = (string) NecoDetailRare.Rows [id-1]["memo"];
 		// The stored text holds literal backslash-n pairs, which are turned into real line breaks.
-		string str2 = str1.Replace("\\n", "\n");
-		string str3 = str2 + "\n出現条件：" + (string) NecoDetailRare.Rows [id-1]["condition"];
-		memo.GetComponent<Text> ().text = str3;
+		string memoText = rawMemo.Replace("\\n", "\n");
+		memo.GetComponent<Text> ().text = memoText + "\n出現条件：" + (string) NecoDetailRare.Rows [id-1]["condition"];
 		
 		GameObject kuro = GameObject.Find ("rare_ketsu_neco");
 		Animator kuroAnimator = kuro.GetComponent<Animator> ();
 		// Each animator gets its own instantiated copy of the controller, loaded by the
 		// three-digit cat id.
 		kuroAnimator.runtimeAnimatorController
-			= Instantiate(Resources.Load("Animations/collection_pp_neco/butt/Controller/collection_pp_neco_butt_" + num.ToString("000"))) as RuntimeAnimatorController;
+			= Instantiate(Resources.Load("Animations/collection_pp_neco/butt/Controller/collection_pp_neco_butt_" + necoId.ToString("000"))) as RuntimeAnimatorController;
 		
 		GameObject front = GameObject.Find ("rare_front_neco");
 		Animator frontAnimator = front.GetComponent<Animator> ();
 		frontAnimator.runtimeAnimatorController
-			= Instantiate(Resources.Load("Animations/collection_pp_neco/front/Controller/collection_pp_neco_front_" + num.ToString("000"))) as RuntimeAnimatorController;
+			= Instantiate(Resources.Load("Animations/collection_pp_neco/front/Controller/collection_pp_neco_front_" + necoId.ToString("000"))) as RuntimeAnimatorController;
 		
 		GameObject hyaku = GameObject.Find ("rare_neco100_neco");
 		Animator hyakuAnimator = hyaku.GetComponent<Animator> ();
 		hyakuAnimator.runtimeAnimatorController
-			= Instantiate(Resources.Load("Animations/collection_pp_neco/100neco/Controller/collection_pp_neco_100neco_" + num.ToString("000"))) as RuntimeAnimatorController;
+			= Instantiate(Resources.Load("Animations/collection_pp_neco/100neco/Controller/collection_pp_neco_100neco_" + necoId.ToString("000"))) as RuntimeAnimatorController;
 		
 		GameObject nigeL = GameObject.Find ("rare_nige_neco_l");
 		Animator nigeLAnimator = nigeL.GetComponent<Animator> ();
 		nigeLAnimator.runtimeAnimatorController
-			= Instantiate(Resources.Load("Animations/collection_pp_neco/runaway/Controller/collection_pp_neco_runawaysub_l_" + num.ToString("000"))) as RuntimeAnimatorController;
+			= Instantiate(Resources.Load("Animations/collection_pp_neco/runaway/Controller/collection_pp_neco_runawaysub_l_" + necoId.ToString("000"))) as RuntimeAnimatorController;
 		
 		GameObject nigeR = GameObject.Find ("rare_nige_neco_r");
 		Animator nigeRAnimator = nigeR.GetComponent<Animator> ();
 		nigeRAnimator.runtimeAnimatorController
-			= Instantiate(Resources.Load("Animations/collection_pp_neco/runaway/Controller/collection_pp_neco_runawaysub_r_" + num.ToString("000"))) as RuntimeAnimatorController;
+			= Instantiate(Resources.Load("Animations/collection_pp_neco/runaway/Controller/collection_pp_neco_runawaysub_r_" + necoId.ToString("000"))) as RuntimeAnimatorController;
 		
-		rareDetailScreen.gameObject.GetComponent<DetailScreenRare>().necoId = num;
+		rareDetailScreen.gameObject.GetComponent<DetailScreenRare>().necoId = necoId;
 		// With a time of 0 the alpha is set at once, making the reopened screen fully visible.
 		iTween.FadeTo(rareDetailScreen, iTween.Hash("alpha", 1, "time", 0.0f));
 	}

@@ -30,7 +30,7 @@ public class ResultBestScore : MonoBehaviour
 		int index = transform.childCount - 1;
 		// Left shift of 0.245 per digit; with FONT_SIZE 0.01 the step is 0.245 * scale.x, matching
 		// that shift when scale is 1.
-		float magi = text.Length * 0.245f;
+		float offset = text.Length * 0.245f;
 
 		foreach (char c in text)
 		{
@@ -44,15 +44,15 @@ public class ResultBestScore : MonoBehaviour
 				GameObject prefab = Resources.Load("Prefab/SpriteChar") as GameObject;
 				// For negative indexes -1 * index is positive, so the newly created digits run
 				// rightward from the offset.
-				Vector3 newPos = new Vector3(-1 * index * this.transform.localScale.x * FONT_SIZE * 24.5f - magi, 0, 0);
+				Vector3 newPos = new Vector3(-1 * index * this.transform.localScale.x * FONT_SIZE * 24.5f - offset, 0, 0);
 				obj = Instantiate(prefab) as GameObject;
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = newPos;
 				obj.transform.localScale = new Vector3(1f, 1f, 1f);
 			}
-			int num = _decode.IndexOf(c);
-			SpriteChar car = obj.GetComponent<SpriteChar>();
-			car.SetRedChar(num);
+			int decodeIndex = _decode.IndexOf(c);
+			SpriteChar spriteChar = obj.GetComponent<SpriteChar>();
+			spriteChar.SetRedChar(decodeIndex);
 			index--;
 		}
 	}

@@ -28,7 +28,7 @@ public class ResultScore : MonoBehaviour
 		// Reverse fill from the last child; a shorter score leaves the old digits in the unused
 		// slots.
 		int index = transform.childCount - 1;
-		float magi = text.Length * 1.05f;
+		float offset = text.Length * 1.05f;
 
 		foreach (char c in text)
 		{
@@ -40,17 +40,17 @@ public class ResultScore : MonoBehaviour
 			else
 			{
 				GameObject prefab = Resources.Load("Prefab/SpriteChar") as GameObject;
-                // Step is 1.05 * scale.x, the same as the per-digit magi shift when the scale is
+                // Step is 1.05 * scale.x, the same as the per-digit offset shift when the scale is
                 // 1.
-                Vector3 newPos = new Vector3(-1 * index * this.transform.localScale.x * FONT_SIZE * 10.5f - magi, 0, 0);
+                Vector3 newPos = new Vector3(-1 * index * this.transform.localScale.x * FONT_SIZE * 10.5f - offset, 0, 0);
                 obj = Instantiate(prefab) as GameObject;
 				obj.transform.parent = this.transform;
 				obj.transform.localPosition = newPos;
                 obj.transform.localScale = new Vector3(1f, 1f, 1f);
             }
-			int num = _decode.IndexOf(c);
-			SpriteChar car = obj.GetComponent<SpriteChar>();
-			car.SetGameScoreChar(num);
+			int decodeIndex = _decode.IndexOf(c);
+			SpriteChar spriteChar = obj.GetComponent<SpriteChar>();
+			spriteChar.SetGameScoreChar(decodeIndex);
 			index--;
 		}
 	}

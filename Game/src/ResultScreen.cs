@@ -182,8 +182,8 @@ public class ResultScreen : MonoBehaviour {
 		}
 		
 		DataTable reviewData = ReveiwDb.gameObject.GetComponent<ReviewDataSqlite> ().getReviewData ();
-		int aa = (int) reviewData [0] ["reviewVal"];
-		int bb = (int) reviewData [0] ["reviewScore"];
+		int reviewVal = (int) reviewData [0] ["reviewVal"];
+		int reviewScore = (int) reviewData [0] ["reviewScore"];
 		// Asks for a review only while reviewVal is below 2 (never chosen, or "later"). It also
 		// needs at least 1500 points gained since the score stored at the last answer. For
 		// example, a stored 3000 and a new total of 4600 shows it.

@@ -116,8 +116,7 @@ public class ScrollSnapSelectorRare : ScrollRect
 	
 	
 	public void RightSetTergetPosition(){
-		int tmp = hIndex;
-		if (tmp < (rareHorizontalPages-1)){
+		if (hIndex < (rareHorizontalPages-1)){
 			
 			// The pre-increment moves hIndex and the target together. The guard above keeps hIndex
 			// below the last page.
@@ -135,8 +134,7 @@ public class ScrollSnapSelectorRare : ScrollRect
 	}
 	
 	public void LeftSetTergetPosition(){
-		int tmp = hIndex;
-		if (tmp > 0){
+		if (hIndex > 0){
 			
 			targetPosition = new Vector2(horizontal && rareHorizontalPages > 0 ? --hIndex * hPerPage: normalizedPosition.x,
 			                             vertical && verticalPages > 0 ? vIndex * vPerPage : normalizedPosition.y);

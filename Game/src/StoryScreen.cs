@@ -32,9 +32,9 @@ public class StoryScreen : MonoBehaviour {
 
 		//text setting
 		if(id < 10){
-			string str1 = (string)storyDataTable [id-1] ["story"];
-			string str2 = str1.Replace ("\\n", "\n");
-			storyText1.GetComponent<Text> ().text = str2;
+			string rawText1 = (string)storyDataTable [id-1] ["story"];
+			string text1 = rawText1.Replace ("\\n", "\n");
+			storyText1.GetComponent<Text> ().text = text1;
 			storyImage1.GetComponent<Image>().sprite = Resources.Load<Sprite>( "Sprite/Story/map_story_illust_" + id.ToString("00"));
 			
 		}else if(id==10){
@@ -42,22 +42,22 @@ public class StoryScreen : MonoBehaviour {
 			// returns no rows, row 11's text is used instead.
 			DataTable necoDataTable = NecoData.GetComponent<NecoDataSqlite> ().checkComp();
 			
-			string str1 = (string)storyDataTable [id-1] ["story"];
-			string str2 = str1.Replace ("\\n", "\n");
-			storyText1.GetComponent<Text> ().text = str2;
+			string rawText1 = (string)storyDataTable [id-1] ["story"];
+			string text1 = rawText1.Replace ("\\n", "\n");
+			storyText1.GetComponent<Text> ().text = text1;
 			
 			storyImage1.GetComponent<Image>().sprite = Resources.Load<Sprite>( "Sprite/Story/map_story_illust_" + id.ToString("00") + "_a");
 			
 		
 			if (necoDataTable.Rows.Count > 0) {
-				string str3 = (string)storyDataTable [10] ["story"];
-				string str4 = str3.Replace ("\\n", "\n");
-				string str5 = str4.Replace("%@", string.Format("{0}" , necoDataTable.Rows.Count));
-				storyText2.GetComponent<Text>().text = str5;
+				string rawText2 = (string)storyDataTable [10] ["story"];
+				string text2 = rawText2.Replace ("\\n", "\n");
+				string countText2 = text2.Replace("%@", string.Format("{0}" , necoDataTable.Rows.Count));
+				storyText2.GetComponent<Text>().text = countText2;
 			} else {
-				string str3 = (string)storyDataTable [11] ["story"];
-				string str4 = str3.Replace ("\\n", "\n");
-				storyText2.GetComponent<Text>().text = str4;
+				string rawText2 = (string)storyDataTable [11] ["story"];
+				string text2 = rawText2.Replace ("\\n", "\n");
+				storyText2.GetComponent<Text>().text = text2;
 			}
 			
 			// Episodes 10 and 11 span several pages, so the paging controls and page limit are
@@ -77,17 +77,17 @@ public class StoryScreen : MonoBehaviour {
 			storyImage3.GetComponent<Image>().sprite = Resources.Load<Sprite>( "Sprite/Story/map_story_illust_" + id.ToString("00") + "_c");
 			storyImage4.GetComponent<Image>().sprite = Resources.Load<Sprite>( "Sprite/Story/map_story_illust_" + id.ToString("00") + "_d");
 			
-			string str1 = (string)storyDataTable [12] ["story"];
-			string str2 = str1.Replace ("\\n", "\n");
-			storyText1.GetComponent<Text> ().text = str2;
+			string rawText1 = (string)storyDataTable [12] ["story"];
+			string text1 = rawText1.Replace ("\\n", "\n");
+			storyText1.GetComponent<Text> ().text = text1;
 			
-			string str3 = (string)storyDataTable [13] ["story"];
-			string str4 = str3.Replace ("\\n", "\n");
-			storyText2.GetComponent<Text> ().text = str4;
+			string rawText2 = (string)storyDataTable [13] ["story"];
+			string text2 = rawText2.Replace ("\\n", "\n");
+			storyText2.GetComponent<Text> ().text = text2;
 			
-			string str5 = (string)storyDataTable [14] ["story"];
-			string str6 = str5.Replace ("\\n", "\n");
-			storyText3.GetComponent<Text> ().text = str6;
+			string rawText3 = (string)storyDataTable [14] ["story"];
+			string text3 = rawText3.Replace ("\\n", "\n");
+			storyText3.GetComponent<Text> ().text = text3;
 			
 		}
 	}

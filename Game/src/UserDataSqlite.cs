@@ -53,8 +53,8 @@ public class UserDataSqlite : MonoBehaviour
 	public void deleteScore() {
 		SqliteDatabase sqlDB = new SqliteDatabase("userData.db");
 		//スコア削除
-		string deleteState = "DELETE FROM score";
-		sqlDB.ExecuteNonQuery (deleteState);
+		string deleteScore = "DELETE FROM score";
+		sqlDB.ExecuteNonQuery (deleteScore);
 	}
 
 	// データインサート処理
