@@ -61,7 +61,7 @@ public class CallerTests : IDisposable
 		Assert.Equal ("bgm_main", bgm.clip.name);
 		Assert.True (bgm.isPlaying && bgm.loop);
 		Assert.Equal (0.7f, bgm.volume);
-		Assert.Equal (0.1f, GameObject.Find ("SoundManager").GetComponent<SoundManager> ().volume.Voice);	// issue 10: voice_val, not bgm_val
+		Assert.Equal (0.1f, GameObject.Find ("SoundManager").GetComponent<SoundManager> ().volume.Voice);	// voice_val, not bgm_val
 
 		Press ("StartButton");
 		Assert.Contains (sources, s => s.isPlaying && s.clip.name == "se_16" && s.volume == 0.3f);

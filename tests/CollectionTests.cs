@@ -95,7 +95,7 @@ public class CollectionTests
 			pager.LeftSetTergetPosition ();
 			Assert.Equal ((1, true, true), (pager.hIndex, pager.RareleftButton.activeSelf, pager.RarerightButton.activeSelf));
 
-			// Issue 10: a drag from the last page straight to the first shows the right arrow again.
+			// A drag from the last page straight to the first shows the right arrow again.
 			pager.RightSetTergetPosition ();
 			pager.OnBeginDrag (new UnityEngine.EventSystems.PointerEventData ());
 			pager.normalizedPosition = Vector2.zero;

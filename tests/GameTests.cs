@@ -142,7 +142,7 @@ public class GameTests
 		play.Clean ();
 	}
 
-	/// <summary>Issue 4: the score line 165 counts down five foods to WAN (cat 2), new once.</summary>
+	/// <summary>The score line 165 counts down five foods to WAN (cat 2), new once.</summary>
 	[Fact]
 	public void Job10_ScoreLine165CountsDownToANewCatOnce ()
 	{
@@ -281,7 +281,7 @@ public class GameTests
 		});
 	}
 
-	/// <summary>Issue 10: a tap once the teaser has left the food, before it reaches another zone,
+	/// <summary>A tap once the teaser has left the food, before it reaches another zone,
 	/// opens no food.</summary>
 	[Fact]
 	public void ATapAfterTheTeaserLeftTheFoodBringsNoCat ()
@@ -297,7 +297,7 @@ public class GameTests
 		});
 	}
 
-	/// <summary>Issue 10: the 100-cat show marks only the cat it brings in last.</summary>
+	/// <summary>The 100-cat show marks only the cat it brings in last.</summary>
 	[Fact]
 	public void HundredCatShowMarksOneLastCat ()
 	{

@@ -58,7 +58,7 @@ public class ResultTests
 			+ "press TitleBackButton; wait 1; press CollectionButton; wait 1; press detail_button_1; wait 1; press DetailFacebook; wait 1");
 		string post = "SocialConnector.PostMessage ", shot = " # 100ねこ url=https://app.example/overview image=" + play.Folder + "/screenshot.png";
 
-		// Issue 10: each test share reads the score it is given (1, then 2), not the last share's.
+		// Each test share reads the score it is given (1, then 2), not the last share's.
 		Assert.Contains ("【現在のねこ数】1ねこ", Shown (play, "press PauseTest"));
 		Assert.Contains ("【現在のねこ数】2ねこ", Shown (play, "press ContinueTest"));
 		Assert.Contains (post + "Twitter text=【現在のねこ数】1ねこ 来てる最中だよ！" + shot, Shown (play, "press PauseTwitter"));
@@ -68,7 +68,7 @@ public class ResultTests
 		Assert.Equal ("lifeGauge  [game_life_03]", Shown (play, "show lifeGauge"));
 		Assert.Contains (post + "Line text=【今回のねこ数】2ねこ 来たよ！！" + shot, Shown (play, "press ResultLine"));
 		Assert.Contains ("\"Blues ゲット！\"", Shown (play, "show NewNecoPop", 1));
-		Assert.Contains (post + "Facebook text= url= image=" + play.Folder + "/collection.png\n", play.Output);	// issue 10: the image is written before the post
+		Assert.Contains (post + "Facebook text= url= image=" + play.Folder + "/collection.png\n", play.Output);	// the image is written before the post
 		Assert.True (File.Exists (Path.Combine (play.Folder, "collection.png")));
 		Assert.Equal (2, play.Value ("neco.db", "SELECT count(*) FROM appear WHERE appearFlg = 1 AND id IN (18, 19)"));
 		play.Clean ();

@@ -27,7 +27,7 @@ enum GameFaze {
     GameFazeFever, // フィーバー中
     GameFazeClear, // クリア
     GameFazeResult, // リザルト
-    GameFaze100neco, // 100File目チェックフェイズ
+    GameFaze100neco, // 100匹目チェックフェイズ
     GameFazeNewNeco // 入手可能な猫が見つかってる
 }
 

@@ -105,7 +105,7 @@ public class OptionSceneController : MonoBehaviour {
     void goToCredit()
     {
         // The volumes are saved before leaving for the credits, in the same 0-to-10 form that
-        // goTitle uses.
+        // goToTitle uses.
         int BGMState = (int)(BGM_slider.value * 10);
         int SEState = (int)(SE_slider.value * 10);
 

@@ -70,9 +70,6 @@ public class PauseScreen : MonoBehaviour
 		ShereButtonAction (ShareButtonActionType.Line);
 	}
 
-	/// <summary>
-	/// Unlike ShereButtonAction, this builds share data but never passes it to SnsManager.
-	/// </summary>
 	public void ShereTestButtonAction(){
 		Debug.Log ("SNS TEST");
 		

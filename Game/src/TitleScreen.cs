@@ -64,7 +64,7 @@ public class TitleScreen : MonoBehaviour
 		NewNecoPop.SetActive(false);
 		iTween.FadeTo(NewNecoPop,iTween.Hash("alpha",0,"time",0f));
 
-		// フラGとコンプリートしてないかチェック
+		// フラグとコンプリートしてないかチェック
 		DataTable comp = NecoAppearDataDb.GetComponent<NecoDataSqlite>().checkComp();
 		// An empty result from checkComp is the condition for showing the completion pop.
 		if (comp.Rows.Count == 0)
@@ -75,7 +75,7 @@ public class TitleScreen : MonoBehaviour
 		}
 	}
 
-	// coomplete猫付きポップアップの表示
+	// コンプリート猫付きポップアップの表示
 	public void ShowCompPop()
 	{
 		GameObject Canvas = NewNecoPop.transform.FindChild("Canvas").gameObject;
