@@ -16,7 +16,7 @@ public class GameManager : MonoBehaviour
     private const int rareNecoNumber = 0;
     private const int rareNecoRate = 1;
 
-    private int newNecoCount = 5;
+    private int newNecoCount = newNecoMaxCount;
     private int lifeValue = 3;
 
     // ポーズ中フラグ
